@@ -1,0 +1,8 @@
+namespace Spine {
+	/// <summary>
+	/// How a slot's attachment is blended when drawn.
+	/// </summary>
+	public enum BlendMode {
+		Normal, Additive, Multiply, Screen
+	}
+}

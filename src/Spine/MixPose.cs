@@ -1,0 +1,10 @@
+namespace Spine {
+	/// <summary>
+	/// Which pose an animation is mixed onto when applied.
+	/// </summary>
+	public enum MixPose {
+		Setup,
+		Current,
+		CurrentLayered
+	}
+}

@@ -1,0 +1,6 @@
+namespace Spine.Unity {
+	/// <summary>
+	/// Receives the component that raised the bone-update event.
+	/// </summary>
+	public delegate void UpdateBonesDelegate (ISkeletonAnimation animated);
+}
