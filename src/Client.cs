@@ -4,6 +4,7 @@ public class Client : MonoBehaviour
 {
     void Start()
     {
+        Singleton<listener.ListenerManager>.Instance.registListener();
         Connect();
     }
 
@@ -24,5 +25,6 @@ public class Client : MonoBehaviour
     void OnDestroy()
     {
         close();
+        Singleton<listener.ListenerManager>.Instance.unregistListener();
     }
 }

@@ -579,7 +579,7 @@ public void refreshTeam(int teamId)
 		    nv_dengji_val.Value = " Level " + cs_kapai.s_dengji;
 	    }
 
-	    kapai.transform.parent = content.transform;
+	    kapai.transform.parent = content;
 	    kapai.name = cs_kapai.kapai_id.ToString();
 	    kapai.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
 
@@ -1005,7 +1005,7 @@ public void refreshTeam(int teamId)
     private int getPeiyangJingyan(bool flag, float jizhun_jingyan, CS_Kapai cs_kapai)
     {
 	    float jy = 0f;
-	    float xxx = SoilderManager.getCurJinyanByLv(cs_kapai.s_dengji);
+	    float xxx = (float)SoilderManager.getCurJinyanByLv(cs_kapai.s_dengji);
 	    if (flag)
 	    {
 		    jy = xxx * 0.02f + jizhun_jingyan;

@@ -8,6 +8,7 @@ public class LanguageSet : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        SetLanguage();
     }
 
     // Update is called once per frame

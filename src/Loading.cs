@@ -4,7 +4,6 @@ using System.Collections;
 using UnityEngine.SceneManagement;
 using game.scene;
 using UnityEngine.UI;
-using game.component;
 
 public class Loading : MonoBehaviour
 {

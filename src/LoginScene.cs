@@ -7,8 +7,7 @@ public class LoginScene : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // Passes the string "login", whereas the other scenes pass a MapEnum value.
-        Singleton<listener.ListenerManager>.Instance.PostEvent(eGameLogicEventType.SceneEnter, "login");
+        Singleton<listener.ListenerManager>.Instance.PostEvent(eGameLogicEventType.SceneEnter, (int)gprotocol.MapEnum.Login);
     }
 
     // Update is called once per frame

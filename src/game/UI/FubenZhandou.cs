@@ -1,5 +1,4 @@
 using game.login;
-using game.yijie.data;
 using ProtoBuf;
 using UnityEngine;
 

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using gprotocol;
 using gprotocol.logic;
-using game.combat;
 using cylemex;
 
 namespace game.achievement

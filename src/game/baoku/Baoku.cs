@@ -1,6 +1,5 @@
 using game.baoku;
 using game.login;
-using game.yijie.data;
 using ProtoBuf;
 using System.Collections;
 using UnityEngine;

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using gprotocol;
-using game.combat;
 using cylemex;
 using gprotocol.logic;
-using game.skill;
 using game.player;
 using game.UI;
 

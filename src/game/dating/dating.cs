@@ -1,18 +1,14 @@
 using gprotocol;
-using PureMVC.Patterns;
 using game.baoku;
 using UnityEngine;
 using System.Collections;
 using game.player;
 using game.UI;
-using Assets.script.GCGame.role;
 using listener;
 using gprotocol.logic;
-using game.UI.dating;
 using game.team;
 using game.dating;
 using game.achievement;
-using game.remind;
 using System;
 using DG.Tweening;
 using HutongGames.PlayMaker;
@@ -229,7 +225,7 @@ namespace game.dating
 			//如果服务器玩家拥有卡牌队伍信息还没有接收到时，前端请求服务器发送队伍信息至前端
 			int teams_count = SoilderTeamManager.GetInstance().soilderTeams.Count;
 			if(teams_count==0){
-				Singleton<listener.ListenerManager>.Instance.PostEvent(listener.eGameLogicEventType.SoilderTeamReqPlayerInfo, new gprotocol.cs_empty());
+				Singleton<listener.ListenerManager>.Instance.PostEvent(eGameLogicEventType.SoilderTeamReqPlayerInfo, new gprotocol.cs_empty());
 			}
 
             GameObject content = UnityEngine.GameObject.Find("dating_huabu/jiaoselan_UI/Viewport/Content");
@@ -737,7 +733,7 @@ namespace game.dating
             	GameObject teamGo = ito.GetChild(i).gameObject;
                 if (teamGo.name.Equals(go.name))
                 {
-                    Singleton<listener.ListenerManager>.Instance.PostEvent(listener.eGameLogicEventType.SoilderTeamReqUpdateInfo, this.teamId);
+                    Singleton<listener.ListenerManager>.Instance.PostEvent(eGameLogicEventType.SoilderTeamReqUpdateInfo, this.teamId);
 					this.setTeamId(i);
                 }
                 teamGo.SetActive(teamGo.name.Equals(go.name));

@@ -10,7 +10,7 @@ using game.UI;
 namespace game.fuben {
     class FubenManager : Singleton<FubenManager> {
 
-        public List<Fuben> fubens;
+        public List<gprotocol.Fuben> fubens;
 
         private PlayMakerFSM pms1;
 
@@ -56,7 +56,7 @@ namespace game.fuben {
             GameObject go = GameObject.Find("shangcheng_huabu");
             FsmVariables fsmVariables = pms1.FsmVariables;
             Player player = game.player.PlayerManager.GetInstance().player;
-            foreach(Fuben fuben in fubens) {
+            foreach(gprotocol.Fuben fuben in fubens) {
                 int fubenIndex = (int)(fuben.fuben_id - (player.player_id * 1000));
                 string fuben_level = string.Format("{0}{1}_{2}", "fuben", fubenIndex, "level");
                 string fuben_jiacheng = string.Format("{0}{1}_{2}", "fuben", fubenIndex, "jiacheng");
@@ -80,7 +80,7 @@ namespace game.fuben {
         public void updateDaojishi() {
             FsmVariables fsmVariables = pms2.FsmVariables;
             Player player = game.player.PlayerManager.GetInstance().player;
-            foreach (Fuben fuben in fubens) {
+            foreach (gprotocol.Fuben fuben in fubens) {
                 int fubenIndex = (int)(fuben.fuben_id - (player.player_id * 1000));
                 string fuben_daojishi = string.Format("{0}{1}_{2}", "fuben", fubenIndex, "daojishi");
                 FsmString fubenDJSObj = (FsmString)fsmVariables.GetVariable(fuben_daojishi);

@@ -7,7 +7,6 @@ using HutongGames.PlayMaker;
 using game.UI;
 using game.baoku;
 using game.dating;
-using gong.task;
 using game.fuben;
 
 namespace game.scene
@@ -54,7 +53,7 @@ namespace game.scene
         {
             CS_SCENE message = SocketManager.ProtoBuf_Deserialize<CS_SCENE>(_msgData);
             Debug.Log("收到即将进入场景消息：" + message.mapId);
-            if (message.mapId == (int)MapEnum.ChangCiZhanYi) //即将进入场次战役
+            if (message.mapId == (int)MapEnum.Zhandou) //即将进入场次战役
             {
                 string msg = string.Empty;
                 if (message.code == SceneDataPool.ENTER_SUCC) //验证通过
@@ -82,7 +81,7 @@ namespace game.scene
                     Debug.Log("收到即将进入场景消息： " + msg);
                 }
             }
-            else if (message.mapId == (int)MapEnum.BaoKu) //即将进入宝库
+            else if (message.mapId == (int)MapEnum.Baoku) //即将进入宝库
             {
                 if (message.code == SceneDataPool.ENTER_SUCC) //验证通过
                 {
@@ -114,7 +113,7 @@ namespace game.scene
             {
                 Singleton<listener.ListenerManager>.Instance.PostEvent(eGameLogicEventType.SceneEnterMall, message);
             }
-            else if (message.mapId == (int)MapEnum.FubenLevel) //即将进入scene FubenLevelInterface
+            else if (message.mapId == (int)MapEnum.Fuben_Level) //即将进入scene FubenLevelInterface
             {
                 Singleton<listener.ListenerManager>.Instance.PostEvent(eGameLogicEventType.SceneEnterFubenlevel, message);
             }
@@ -149,7 +148,7 @@ namespace game.scene
         {
             CS_SCENE message = SocketManager.ProtoBuf_Deserialize<CS_SCENE>(_msgData);
             Debug.Log("收到进入场景消息：" + message.mapId);
-            if (message.mapId == (int)MapEnum.NoEnum)
+            if (message.mapId == (int)MapEnum.Login)
             {
                 Singleton<listener.ListenerManager>.Instance.PostEvent(
                     eGameLogicEventType.SceneEnterDating,

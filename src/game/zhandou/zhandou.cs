@@ -1,14 +1,11 @@
 using game.zhandou;
-using game.UX;
 using gprotocol;
 using gprotocol.logic;
 using UnityEngine;
 using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;
 using DG.Tweening;
-using protocol;
 using ProtoBuf;
-using game.equip;
 using listener;
 using game;
 

@@ -52,12 +52,12 @@ namespace game.UI.Localization
         //移除监听
         public void unregistListener()
         {
-            SingletonMonoBehaviour<MessageCenter>.Instance.AddEventListener(eGameLogicEventType.OnConnectInfo, CallBack_OnConnectInfo);
-            SingletonMonoBehaviour<MessageCenter>.Instance.AddEventListener(eGameLogicEventType.ConnectSuc, CallBack_ConnectSuc);
-            SingletonMonoBehaviour<MessageCenter>.Instance.AddEventListener(eGameLogicEventType.ConnectFail, CallBack_ConnectFail);
-            SingletonMonoBehaviour<MessageCenter>.Instance.AddEventListener(eGameLogicEventType.ConnectTimeOut, CallBack_ConnectTimeOut);
-            SingletonMonoBehaviour<MessageCenter>.Instance.AddEventListener(eGameLogicEventType.ConnectClientClose, CallBack_ConnectClientClose);
-            SingletonMonoBehaviour<MessageCenter>.Instance.AddEventListener(eGameLogicEventType.ConnectServerClose, CallBack_ConnectServerClose);
+            SingletonMonoBehaviour<MessageCenter>.Instance.RemoveEventListener(eGameLogicEventType.OnConnectInfo, CallBack_OnConnectInfo);
+            SingletonMonoBehaviour<MessageCenter>.Instance.RemoveEventListener(eGameLogicEventType.ConnectSuc, CallBack_ConnectSuc);
+            SingletonMonoBehaviour<MessageCenter>.Instance.RemoveEventListener(eGameLogicEventType.ConnectFail, CallBack_ConnectFail);
+            SingletonMonoBehaviour<MessageCenter>.Instance.RemoveEventListener(eGameLogicEventType.ConnectTimeOut, CallBack_ConnectTimeOut);
+            SingletonMonoBehaviour<MessageCenter>.Instance.RemoveEventListener(eGameLogicEventType.ConnectClientClose, CallBack_ConnectClientClose);
+            SingletonMonoBehaviour<MessageCenter>.Instance.RemoveEventListener(eGameLogicEventType.ConnectServerClose, CallBack_ConnectServerClose);
         }
 
         //给GUI设置内容
