@@ -59,6 +59,7 @@ public static class GameScenes
 
     static void OnSceneLoaded(Scene scene, LoadSceneMode mode)
     {
+        Console.WriteLine("[host] scene loaded: " + scene.name);
         switch (scene.name)
         {
             case "LoadingScene": Attach("Loading", false, typeof(Loading)); break;
