@@ -39,6 +39,7 @@ public class SocketManager : Singleton<SocketManager>
 
     private void ConnectAndReceive(TcpClient tcp, string ip, int port)
     {
+        NetworkStream netStream;
         try
         {
             if (!tcp.ConnectAsync(ip, port).Wait(CONNECT_TIMEOUT))
@@ -47,14 +48,18 @@ public class SocketManager : Singleton<SocketManager>
                 messageCenter.PostEvent(eGameLogicEventType.ConnectTimeOut);
                 return;
             }
+            netStream = tcp.GetStream();
         }
         catch (Exception e)
         {
-            Debug.LogWarning("连接失败: " + e.GetBaseException().Message);
-            messageCenter.PostEvent(eGameLogicEventType.ConnectFail);
+            // 连接过程中被 Close 时不再提示
+            if (client == tcp)
+            {
+                Debug.LogWarning("连接失败: " + e.GetBaseException().Message);
+                messageCenter.PostEvent(eGameLogicEventType.ConnectFail);
+            }
             return;
         }
-        NetworkStream netStream = tcp.GetStream();
         stream = netStream;
         messageCenter.PostEvent(eGameLogicEventType.ConnectSuc);
         try
