@@ -67,7 +67,7 @@ public static class GameScenes
             case "zhandou": Attach("zhandou", false, typeof(zhandou), typeof(zhandouController)); break;
             case "jinku_zhandou": Attach("Baoku", false, typeof(Baoku), typeof(BaokuController)); break;
             case "paihangbang": Attach("CrossRank", false, typeof(game.UI.CrossRank)); break;
-            case "shangcheng": Attach("Mall", false, typeof(game.UI.Mall)); break;
+            case "shangcheng": Attach("Mall", false, typeof(game.UI.Mall), typeof(game.mall.MallController)); break;
             case "fuben_guanka": Attach("Fuben", false, typeof(game.UI.Fuben), typeof(FubenController)); break;
             case "fuben_zhandou": Attach("FubenZhandou", false, typeof(game.UI.FubenZhandou), typeof(FubenController)); break;
         }

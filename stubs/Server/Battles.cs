@@ -265,8 +265,8 @@ namespace GameServerStandIn
 
         /// <summary>
         /// Card packs: the small one for coins (money1), the others for gems (money2). Gem packs are
-        /// in-app purchases the client pays through the store; asked for here they are handed over
-        /// as the store's receipt would. The key costs gems. A refused purchase answers code 0 and tips.
+        /// in-app purchases paid through the store, never granted here. The key costs gems. A refused
+        /// purchase answers code 0 and tips.
         /// </summary>
         private string Buy(Account a, ReqBuyMessage req, List<CS_PACKET> answer)
         {
@@ -274,25 +274,21 @@ namespace GameServerStandIn
             ResBuyMessage res = new ResBuyMessage { code = 0, tips = "", keyNum = a.Player.keyNum };
             string refused = null;
             if (good == null) refused = "没有这个商品";
+            else if (good[0] >= (int)SHOP_INDEX.LV1 && good[0] <= (int)SHOP_INDEX.LV6) refused = "请通过应用商店购买";
             else
             {
                 SHOP_INDEX kind = (SHOP_INDEX)good[0];
-                bool gemPack = kind >= SHOP_INDEX.LV1 && kind <= SHOP_INDEX.LV6;
                 COIN_INDEX coin = kind == SHOP_INDEX.XIAO_KABAO ? COIN_INDEX.MONEY1 : COIN_INDEX.MONEY2;
-                int price = gemPack ? 0 : good[1];
+                int price = good[1];
                 if ((coin == COIN_INDEX.MONEY1 ? a.Player.money1 : a.Player.money2) < price)
                     refused = coin == COIN_INDEX.MONEY1 ? "金币不足" : "宝石不足";
                 else
                 {
                     res.code = good[0];
-                    if (price > 0)
-                    {
-                        if (coin == COIN_INDEX.MONEY1) a.Player.money1 -= price; else a.Player.money2 -= price;
-                        res.deduct_type = (int)coin;
-                        res.deduct_num = price;
-                    }
-                    if (gemPack) { a.Player.money2 += good[2]; res.diamond = good[2]; }
-                    else if (kind == SHOP_INDEX.YAOSHI) { a.Player.keyNum += good[2]; res.diamond = good[1]; }
+                    if (coin == COIN_INDEX.MONEY1) a.Player.money1 -= price; else a.Player.money2 -= price;
+                    res.deduct_type = (int)coin;
+                    res.deduct_num = price;
+                    if (kind == SHOP_INDEX.YAOSHI) { a.Player.keyNum += good[2]; res.diamond = good[1]; }
                     else
                     {
                         int best = kind == SHOP_INDEX.XIAO_KABAO ? 2 : kind == SHOP_INDEX.DA_KABAO ? 3 : 4;
