@@ -2,7 +2,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using game.achievement;
+using game.baoku;
+using game.crossrank;
+using game.fuben;
+using game.kapai;
 using game.mall;
+using game.team;
+using game.zhandou;
 using gprotocol;
 using gprotocol.logic;
 
@@ -15,7 +22,7 @@ namespace GameServerStandIn
         private string NewCardRequest(Account a, CS_Kapai_New req, List<CS_PACKET> answer)
         {
             if (req.bingzhong < 1011 || req.bingzhong > 1015 || req.dalei != req.bingzhong - 1010) return "refused: no such unit type";
-            Cards(answer, Cmd.RES_CARD_UPSERT, new[] { NewCard(a, req.bingzhong, 1, 1) });
+            Cards(answer, KapaiDataPool.RES_SELECT_PLAYER_KAPAI_LIST, new[] { NewCard(a, req.bingzhong, 1, 1) });
             return null;
         }
 
@@ -28,7 +35,7 @@ namespace GameServerStandIn
             int cost = FeedCost(fed);
             if (a.Player.money1 < cost)
             {
-                Cards(answer, Cmd.RES_CARD_UPSERT, new[] { main });   // puts the client's copy back
+                Cards(answer, KapaiDataPool.RES_SELECT_PLAYER_KAPAI_LIST, new[] { main });   // puts the client's copy back
                 return "refused: fusion costs " + cost;
             }
             int[] lvExp = LevelForExp(main.jingyan + FeedExp(main, fed), main.xingji);
@@ -39,8 +46,8 @@ namespace GameServerStandIn
             a.RemoveFromTeams(fed.kapai_id);
             a.Player.money1 -= cost;
             a.Fusions++;
-            Cards(answer, Cmd.RES_CARD_UPSERT, new[] { main });
-            Cards(answer, Cmd.RES_CARD_REMOVE, new[] { fed });
+            Cards(answer, KapaiDataPool.RES_SELECT_PLAYER_KAPAI_LIST, new[] { main });
+            Cards(answer, KapaiDataPool.RES_KAPAI_REMOVE, new[] { fed });
             PushPlayer(a, answer);
             return null;
         }
@@ -51,14 +58,14 @@ namespace GameServerStandIn
             if (!a.Cards.TryGetValue(req.id, out card)) return "refused: no such card";
             if (a.Cards.Count <= 1)
             {
-                Cards(answer, Cmd.RES_CARD_REMOVE, new CS_Kapai[0]);   // the client says a card must be kept
+                Cards(answer, KapaiDataPool.RES_KAPAI_REMOVE, new CS_Kapai[0]);   // the client says a card must be kept
                 return "refused: last card";
             }
             a.Cards.Remove(card.kapai_id);
             a.RemoveFromTeams(card.kapai_id);
             a.Player.money1 += SellPrice(card);
             a.CardsSold++;
-            Cards(answer, Cmd.RES_CARD_REMOVE, new[] { card });
+            Cards(answer, KapaiDataPool.RES_KAPAI_REMOVE, new[] { card });
             PushPlayer(a, answer);
             return null;
         }
@@ -78,7 +85,7 @@ namespace GameServerStandIn
             SoilderTeam t = a.Teams[req.team_id];
             t.soilderIds = string.Join(",", slots);
             a.CurrentTeamId = req.team_id;
-            Add(answer, Modules.SOILDER_TEAM, Cmd.RES_TEAM_UPDATE, t);
+            Add(answer, Modules.SOILDER_TEAM, SoilderTeamDataPool.RES_UPDATE_TEAM, t);
             return null;
         }
 
@@ -88,14 +95,14 @@ namespace GameServerStandIn
         {
             if (a.Battle != (int)MapEnum.Zhandou) return "refused: no rank battle under way";
             a.Battle = 0;
-            bool win = req.code == Cmd.WIN;
+            bool win = req.code == PlayerDataPool.BATTLE_WIN;
             int points = win ? 10 : Math.Min(5, a.Player.bonus_points);
             int coins = win ? 100 : Math.Min(20, a.Player.money1);
             a.Player.bonus_points += win ? points : -points;
             a.Player.money1 += win ? coins : -coins;
             if (win) a.RankWins++; else a.RankLosses++;
             UpdateRanks();
-            Add(answer, Modules.RANK, Cmd.RES_RANK_END, new ResRankBattleEndMessage { code = win ? 1 : 0, bonus_points = points, money1 = coins });
+            Add(answer, Modules.RANK, zhandouDataPool.RES_RANK_BATTLE_END, new ResRankBattleEndMessage { code = win ? 1 : 0, bonus_points = points, money1 = coins });
             PushPlayer(a, answer);
             return null;
         }
@@ -114,7 +121,7 @@ namespace GameServerStandIn
             List<Account> ranked = UpdateRanks();
             ResCrossBpRankMessage msg = new ResCrossBpRankMessage { player_cbr = RankRow(a) };
             msg.cbrs.AddRange(ranked.Take(50).Select(RankRow));
-            Add(answer, Modules.CROSS_RANK, Cmd.RES_CROSS_RANK, msg);
+            Add(answer, Modules.CROSS_RANK, CrossRankDataPool.RES_CrossRank_BP, msg);
         }
 
         private static CrossBpRank RankRow(Account x)
@@ -160,7 +167,7 @@ namespace GameServerStandIn
             if (a.Battle != (int)MapEnum.Baoku || run == null) return "refused: not in the treasury";
             if (req.index < 1 || req.index > 5 || run.Destroyed[req.index - 1])
             {
-                Add(answer, Modules.BAOKU, Cmd.RES_DESTROY_BOX, new cs_empty { id = 0 });
+                Add(answer, Modules.BAOKU, BaokuDataPool.RES_TREASURY_DESTROY_BOX, new cs_empty { id = 0 });
                 return "refused: no such box left";
             }
             int i = req.index - 1;
@@ -188,8 +195,8 @@ namespace GameServerStandIn
                 if (p.treasuryLevel < p.maxTreasuryLevel) { p.treasuryLevel++; p.treasuryLevelProgress = 0; }
                 else p.treasuryLevelProgress = 100;
             }
-            Add(answer, Modules.BAOKU, Cmd.RES_DESTROY_BOX, new cs_empty { id = req.index });
-            if (won.Count > 0) Cards(answer, Cmd.RES_CARD_UPSERT, won);
+            Add(answer, Modules.BAOKU, BaokuDataPool.RES_TREASURY_DESTROY_BOX, new cs_empty { id = req.index });
+            if (won.Count > 0) Cards(answer, KapaiDataPool.RES_SELECT_PLAYER_KAPAI_LIST, won);
             PushPlayer(a, answer);
             return null;
         }
@@ -200,9 +207,9 @@ namespace GameServerStandIn
             if (a.Battle != (int)MapEnum.Baoku || run == null) return "refused: not in the treasury";
             a.Battle = 0;
             a.Treasury = null;
-            ResTreasuryBattleEndMessage msg = new ResTreasuryBattleEndMessage { code = req.code == Cmd.WIN ? 1 : 0, coin = run.Coins, diamond = run.Diamonds };
+            ResTreasuryBattleEndMessage msg = new ResTreasuryBattleEndMessage { code = req.code == PlayerDataPool.BATTLE_WIN ? 1 : 0, coin = run.Coins, diamond = run.Diamonds };
             msg.kapais.AddRange(run.Cards);
-            Add(answer, Modules.BAOKU, Cmd.RES_TREASURY_END, msg);
+            Add(answer, Modules.BAOKU, BaokuDataPool.RES_TREASURY_BATTLE_END, msg);
             return null;
         }
 
@@ -216,7 +223,7 @@ namespace GameServerStandIn
                 a.Player.keyNum++;
                 a.Player.now = now;
             }
-            Add(answer, Modules.BAOKU, Cmd.RES_ADD_KEY, new cs_empty { id = due ? 1 : 0 });
+            Add(answer, Modules.BAOKU, BaokuDataPool.RES_TREASURY_ADD_KEY, new cs_empty { id = due ? 1 : 0 });
             PushPlayer(a, answer);
             return due ? null : "refused: key not due for " + (a.Player.now + KeySeconds - now) + " s";
         }
@@ -230,7 +237,7 @@ namespace GameServerStandIn
             int i = a.Battle - 1101;
             a.Battle = 0;
             FubenState f = a.Fubens[i];
-            bool win = req.code == Cmd.WIN;
+            bool win = req.code == PlayerDataPool.BATTLE_WIN;
             int type = i + 1, value = win ? FubenReward(f) : Math.Max(1, FubenReward(f) / 2), coins = win ? 50 * f.Level : 0;
             foreach (int id in a.BattleTeam)
             {
@@ -247,7 +254,7 @@ namespace GameServerStandIn
             if (win) { f.Wins++; f.Level++; a.FubenWins++; a.Player.money1 += coins; }
             else f.Losses++;
             f.ReadyAt = Now() + (win ? 1800 : 600);
-            Add(answer, Modules.FUBEN, Cmd.RES_FUBEN_END, new ResBattleEndMessage { code = win ? 1 : 0, money1 = coins, jiacheng_type = type, jiachengzhi = value });
+            Add(answer, Modules.FUBEN, FubenDataPool.RES_BATTLE_END, new ResBattleEndMessage { code = win ? 1 : 0, money1 = coins, jiacheng_type = type, jiachengzhi = value });
             if (win) PushPlayer(a, answer);
             return null;
         }
@@ -300,8 +307,8 @@ namespace GameServerStandIn
                 }
             }
             res.tips = refused ?? "";
-            if (res.kapais.Count > 0) Cards(answer, Cmd.RES_CARD_UPSERT, res.kapais);
-            Add(answer, Modules.MALL, Cmd.RES_MALL_BUY, res);
+            if (res.kapais.Count > 0) Cards(answer, KapaiDataPool.RES_SELECT_PLAYER_KAPAI_LIST, res.kapais);
+            Add(answer, Modules.MALL, MallDataPool.RES_Mall_BUY, res);
             if (refused == null) PushPlayer(a, answer);
             return refused == null ? null : "refused: " + refused;
         }
@@ -324,7 +331,7 @@ namespace GameServerStandIn
                 case 6: return a.FubenWins >= 1;
                 case 7: return a.FubenWins >= 5;
                 case 8: return a.Purchases >= 1;
-                default: return a.Player.is_rename == Cmd.CANNOT_RENAME;
+                default: return a.Player.is_rename == PlayerDataPool.CANNOT_RENAME;
             }
         }
 
@@ -338,7 +345,7 @@ namespace GameServerStandIn
                 a.Achievements[i] = 1;
                 rewards.Add(NewCard(a, AchievementRewards[i], 2, 1));
             }
-            if (rewards.Count > 0) Cards(answer, Cmd.RES_CARD_UPSERT, rewards);
+            if (rewards.Count > 0) Cards(answer, KapaiDataPool.RES_SELECT_PLAYER_KAPAI_LIST, rewards);
         }
 
         /// <summary>Lists all achievements; a reached one is reported once as 1 (the client shows its card), then as 2.</summary>
@@ -350,7 +357,7 @@ namespace GameServerStandIn
                 msg.achieveList.Add(new KapaiAchievement { achieve_id = i + 1, player_id = a.Id, kapai_id = AchievementRewards[i], achieve_state = a.Achievements[i] });
                 if (a.Achievements[i] == 1) a.Achievements[i] = 2;
             }
-            Add(answer, Modules.ACHIEVE, Cmd.RES_ACHIEVE_LIST, msg);
+            Add(answer, Modules.ACHIEVE, AchievementDataPool.RES_ACHIEVE_LIST, msg);
         }
     }
 }

@@ -5,6 +5,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using game.heartBeat;
 using gprotocol;
 using ProtoBuf;
 
@@ -110,7 +111,7 @@ namespace GameServerStandIn
                 Thread.Sleep(TimeSpan.FromSeconds(Math.Max(0.01, HeartbeatSeconds)));
                 if (!running || s.Closed) return;
                 List<CS_PACKET> beat = new List<CS_PACKET>();
-                Add(beat, Modules.Base, Cmd.RES_HEARTBEAT, new cs_empty());
+                Add(beat, Modules.Base, HeartBeatDataPool.RES_HEATTBEAT, new cs_empty());
                 s.Send(beat);
             }
         }

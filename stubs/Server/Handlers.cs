@@ -2,32 +2,22 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using game.achievement;
+using game.baoku;
+using game.crossrank;
+using game.fuben;
+using game.heartBeat;
+using game.kapai;
+using game.login;
+using game.mall;
+using game.scene;
+using game.team;
+using game.zhandou;
 using gprotocol;
 using gprotocol.logic;
 
 namespace GameServerStandIn
 {
-    /// <summary>Command ids (the client's DataPool classes are internal to it, so they are repeated here).</summary>
-    internal static class Cmd
-    {
-        public const int REQ_HEARTBEAT = 1, RES_HEARTBEAT = 2;
-        public const int REQ_LOGIN = 1, RES_LOGIN = 501, LOGIN_SUCC = 1, LOGIN_FAIL = 0;
-        public const int RES_PLAYER = 501, REQ_RENAME = 10, RES_RENAME = 510, REQ_RENAME_CHECK = 11, RES_RENAME_CHECK = 511;
-        public const int CAN_RENAME = 0, CANNOT_RENAME = 1;
-        public const int REQ_ENTER = 1, REQ_PRE_ENTER = 2, RES_ENTER = 501, RES_PRE_ENTER = 502, ENTER_SUCC = 1, ENTER_FAIL = 0;
-        public const int REQ_CARD_LIST = 1, REQ_CARD_NEW = 2, REQ_CARD_FUSE = 3, REQ_CARD_SELL = 4;
-        public const int RES_CARD_UPSERT = 501, RES_CARD_REMOVE = 502, RES_CARD_LIST = 503;
-        public const int REQ_TEAM_LIST = 1, REQ_TEAM_UPDATE = 2, RES_TEAM_LIST = 501, RES_TEAM_UPDATE = 502;
-        public const int RES_RANK_TEAM = 501, REQ_RANK_END = 10, RES_RANK_END = 510;
-        public const int RES_TREASURY_TEAM = 501, REQ_TREASURY_END = 10, REQ_DESTROY_BOX = 11, REQ_ADD_KEY = 13;
-        public const int RES_TREASURY_END = 510, RES_DESTROY_BOX = 511, RES_ADD_KEY = 513;
-        public const int REQ_MALL_CONFIG = 1, REQ_MALL_BUY = 2, RES_MALL_CONFIG = 501, RES_MALL_BUY = 502;
-        public const int REQ_UUID = 9, REQ_CROSS_RANK = 10, RES_UUID = 509, RES_CROSS_RANK = 510;
-        public const int RES_FUBEN_LIST = 510, RES_FUBEN_TEAM = 511, REQ_FUBEN_END = 12, RES_FUBEN_END = 512;
-        public const int REQ_ACHIEVE_LIST = 1, RES_ACHIEVE_LIST = 501;
-        public const int WIN = 1;
-    }
-
     public partial class GameServer
     {
         /// <summary>Seconds between two treasury keys (the client counts the same 3 hours from Player.now).</summary>
@@ -39,9 +29,9 @@ namespace GameServerStandIn
         private string Handle(Session s, CS_PACKET p, List<CS_PACKET> answer)
         {
             int m = p.module, c = p.cmd;
-            if (m == Modules.Base && c == Cmd.REQ_HEARTBEAT) return null;
-            if (m == Modules.CROSS_RANK && c == Cmd.REQ_UUID) return HandOutAccount(Read<ReqCrossUUIDMessage>(p), answer);
-            if (m == Modules.LOGIN && c == Cmd.REQ_LOGIN) return Login(s, Read<CS_LOGINSERVER>(p), answer);
+            if (m == Modules.Base && c == HeartBeatDataPool.REQ_HEARTBEAT) return null;
+            if (m == Modules.CROSS_RANK && c == CrossRankDataPool.REQ_CrossRank_UUID) return HandOutAccount(Read<ReqCrossUUIDMessage>(p), answer);
+            if (m == Modules.LOGIN && c == LoginDataPool.REQ_LOGIN) return Login(s, Read<CS_LOGINSERVER>(p), answer);
             Account a;
             if (s.AccountId == 0 || !accounts.TryGetValue(s.AccountId, out a)) return "refused: not logged in";
             string note = HandleFor(a, m, c, p, answer);
@@ -51,37 +41,37 @@ namespace GameServerStandIn
 
         private string HandleFor(Account a, int m, int c, CS_PACKET p, List<CS_PACKET> answer)
         {
-            if (m == Modules.PLAYER && c == Cmd.REQ_RENAME_CHECK) return RenameCheck(a, Read<ReqPlayerRenameCheckMessage>(p), answer);
-            if (m == Modules.PLAYER && c == Cmd.REQ_RENAME) return Rename(a, Read<ReqPlayerRenameMessage>(p), answer);
-            if (m == Modules.SCENE && c == Cmd.REQ_PRE_ENTER) return PreEnter(a, Read<CS_SCENE>(p), answer);
-            if (m == Modules.SCENE && c == Cmd.REQ_ENTER) return Enter(a, Read<CS_SCENE>(p), answer);
-            if (m == Modules.KAPAI && c == Cmd.REQ_CARD_LIST) { Cards(answer, Cmd.RES_CARD_LIST, a.Cards.Values); return null; }
-            if (m == Modules.KAPAI && c == Cmd.REQ_CARD_NEW) return NewCardRequest(a, Read<CS_Kapai_New>(p), answer);
-            if (m == Modules.KAPAI && c == Cmd.REQ_CARD_FUSE) return Fuse(a, Read<CS_KapaiList>(p), answer);
-            if (m == Modules.KAPAI && c == Cmd.REQ_CARD_SELL) return Sell(a, Read<CS_Kapai_New>(p), answer);
-            if (m == Modules.SOILDER_TEAM && c == Cmd.REQ_TEAM_LIST)
+            if (m == Modules.PLAYER && c == PlayerDataPool.REQ_PLAYER_RENAME_CHECK) return RenameCheck(a, Read<ReqPlayerRenameCheckMessage>(p), answer);
+            if (m == Modules.PLAYER && c == PlayerDataPool.REQ_PLAYER_RENAME) return Rename(a, Read<ReqPlayerRenameMessage>(p), answer);
+            if (m == Modules.SCENE && c == SceneDataPool.REQ_PRE_ENTER_SCENE) return PreEnter(a, Read<CS_SCENE>(p), answer);
+            if (m == Modules.SCENE && c == SceneDataPool.REQ_ENTER_SCENE) return Enter(a, Read<CS_SCENE>(p), answer);
+            if (m == Modules.KAPAI && c == KapaiDataPool.REQ_GET_CARD_LIST) { Cards(answer, KapaiDataPool.RES_KAPAI_CARD_LIST, a.Cards.Values); return null; }
+            if (m == Modules.KAPAI && c == KapaiDataPool.REQ_KAPAI_NEW) return NewCardRequest(a, Read<CS_Kapai_New>(p), answer);
+            if (m == Modules.KAPAI && c == KapaiDataPool.REQ_KAPAI_UPDATE) return Fuse(a, Read<CS_KapaiList>(p), answer);
+            if (m == Modules.KAPAI && c == KapaiDataPool.REQ_KAPAI_SELL) return Sell(a, Read<CS_Kapai_New>(p), answer);
+            if (m == Modules.SOILDER_TEAM && c == SoilderTeamDataPool.REQ_PLAYER_TEAM_LIST)
             {
                 ResPlayerTeamMessage teams = new ResPlayerTeamMessage();
                 teams.teamList.AddRange(a.Teams);
-                Add(answer, m, Cmd.RES_TEAM_LIST, teams);
+                Add(answer, m, SoilderTeamDataPool.RES_PLAYER_TEAM_LIST, teams);
                 return null;
             }
-            if (m == Modules.SOILDER_TEAM && c == Cmd.REQ_TEAM_UPDATE) return UpdateTeam(a, Read<SoilderTeam>(p), answer);
-            if (m == Modules.RANK && c == Cmd.REQ_RANK_END) return RankEnd(a, Read<ReqRankBattleEndMessage>(p), answer);
-            if (m == Modules.BAOKU && c == Cmd.REQ_TREASURY_END) return TreasuryEnd(a, Read<ReqRankBattleEndMessage>(p), answer);
-            if (m == Modules.BAOKU && c == Cmd.REQ_DESTROY_BOX) return DestroyBox(a, Read<ReqDestroyBoxMessage>(p), answer);
-            if (m == Modules.BAOKU && c == Cmd.REQ_ADD_KEY) return AddKey(a, answer);
-            if (m == Modules.MALL && c == Cmd.REQ_MALL_CONFIG)
+            if (m == Modules.SOILDER_TEAM && c == SoilderTeamDataPool.REQ_UPDATE_TEAM) return UpdateTeam(a, Read<SoilderTeam>(p), answer);
+            if (m == Modules.RANK && c == zhandouDataPool.REQ_RANK_BATTLE_END) return RankEnd(a, Read<ReqRankBattleEndMessage>(p), answer);
+            if (m == Modules.BAOKU && c == BaokuDataPool.REQ_TREASURY_BATTLE_END) return TreasuryEnd(a, Read<ReqRankBattleEndMessage>(p), answer);
+            if (m == Modules.BAOKU && c == BaokuDataPool.REQ_TREASURY_DESTROY_BOX) return DestroyBox(a, Read<ReqDestroyBoxMessage>(p), answer);
+            if (m == Modules.BAOKU && c == BaokuDataPool.REQ_TREASURY_ADD_KEY) return AddKey(a, answer);
+            if (m == Modules.MALL && c == MallDataPool.REQ_Mall_Config)
             {
                 ResMallConfigMessage config = new ResMallConfigMessage();
                 config.goods.AddRange(Goods.Select(g => new ConfigMall { id = g[0], money = g[1], num = g[2] }));
-                Add(answer, m, Cmd.RES_MALL_CONFIG, config);
+                Add(answer, m, MallDataPool.RES_Mall_Config, config);
                 return null;
             }
-            if (m == Modules.MALL && c == Cmd.REQ_MALL_BUY) return Buy(a, Read<ReqBuyMessage>(p), answer);
-            if (m == Modules.CROSS_RANK && c == Cmd.REQ_CROSS_RANK) { CrossRank(a, answer); return null; }
-            if (m == Modules.FUBEN && c == Cmd.REQ_FUBEN_END) return FubenEnd(a, Read<ReqRankBattleEndMessage>(p), answer);
-            if (m == Modules.ACHIEVE && c == Cmd.REQ_ACHIEVE_LIST) { AchievementList(a, answer); return null; }
+            if (m == Modules.MALL && c == MallDataPool.REQ_Mall_BUY) return Buy(a, Read<ReqBuyMessage>(p), answer);
+            if (m == Modules.CROSS_RANK && c == CrossRankDataPool.REQ_CrossRank_BP) { CrossRank(a, answer); return null; }
+            if (m == Modules.FUBEN && c == FubenDataPool.REQ_BATTLE_END) return FubenEnd(a, Read<ReqRankBattleEndMessage>(p), answer);
+            if (m == Modules.ACHIEVE && c == AchievementDataPool.REQ_GET_ACHIEVE_LIST) { AchievementList(a, answer); return null; }
             return "unknown request";
         }
 
@@ -91,7 +81,7 @@ namespace GameServerStandIn
         private string HandOutAccount(ReqCrossUUIDMessage req, List<CS_PACKET> answer)
         {
             Account a = CreateAccount(req.code ?? "");
-            Add(answer, Modules.CROSS_RANK, Cmd.RES_UUID, new ResCrossUUIDMessage { code = (int)a.Id });
+            Add(answer, Modules.CROSS_RANK, CrossRankDataPool.RES_CrossRank_UUID, new ResCrossUUIDMessage { code = (int)a.Id });
             return "new account";
         }
 
@@ -100,18 +90,18 @@ namespace GameServerStandIn
             Account a;
             if (!accounts.TryGetValue(req.accountId, out a))
             {
-                Add(answer, Modules.LOGIN, Cmd.RES_LOGIN, new CS_LOGINRESP { code = Cmd.LOGIN_FAIL, tips = "账号不存在: " + req.accountId });
+                Add(answer, Modules.LOGIN, LoginDataPool.RES_LOGIN, new CS_LOGINRESP { code = 0, tips = "账号不存在: " + req.accountId });
                 return "refused: unknown account";
             }
             s.AccountId = a.Id;
-            Add(answer, Modules.LOGIN, Cmd.RES_LOGIN, new CS_LOGINRESP { code = Cmd.LOGIN_SUCC, tips = "" });
+            Add(answer, Modules.LOGIN, LoginDataPool.RES_LOGIN, new CS_LOGINRESP { code = LoginDataPool.LOGIN_SUCC, tips = "" });
             PushPlayer(a, answer);
             return null;
         }
 
         private void PushPlayer(Account a, List<CS_PACKET> answer)
         {
-            Add(answer, Modules.PLAYER, Cmd.RES_PLAYER, new ResPlayerMessage { player = a.Player, teamId = a.CurrentTeamId });
+            Add(answer, Modules.PLAYER, PlayerDataPool.RES_PLAYER, new ResPlayerMessage { player = a.Player, teamId = a.CurrentTeamId });
         }
 
         private static void Cards(List<CS_PACKET> answer, int cmd, IEnumerable<CS_Kapai> cards)
@@ -133,19 +123,19 @@ namespace GameServerStandIn
         private string RenameCheck(Account a, ReqPlayerRenameCheckMessage req, List<CS_PACKET> answer)
         {
             bool free = NameFree(a, req.name);
-            Add(answer, Modules.PLAYER, Cmd.RES_RENAME_CHECK, new ResPlayerNameCheckMessage { code = free ? Cmd.CAN_RENAME : Cmd.CANNOT_RENAME });
+            Add(answer, Modules.PLAYER, PlayerDataPool.RES_PLAYER_RENAME_CHECK, new ResPlayerNameCheckMessage { code = free ? PlayerDataPool.CAN_RENAME : PlayerDataPool.CANNOT_RENAME });
             return free ? null : "name taken or empty";
         }
 
         private string Rename(Account a, ReqPlayerRenameMessage req, List<CS_PACKET> answer)
         {
-            string refused = a.Player.is_rename != Cmd.CAN_RENAME ? "already renamed" : !NameFree(a, req.name) ? "name taken or empty" : null;
+            string refused = a.Player.is_rename != PlayerDataPool.CAN_RENAME ? "already renamed" : !NameFree(a, req.name) ? "name taken or empty" : null;
             if (refused == null)
             {
                 a.Player.name = req.name.Trim();
-                a.Player.is_rename = Cmd.CANNOT_RENAME;
+                a.Player.is_rename = PlayerDataPool.CANNOT_RENAME;
             }
-            Add(answer, Modules.PLAYER, Cmd.RES_RENAME, new ResPlayerRenameMessage { code = refused == null ? Cmd.CAN_RENAME : Cmd.CANNOT_RENAME, name = a.Player.name });
+            Add(answer, Modules.PLAYER, PlayerDataPool.RES_PLAYER_RENAME, new ResPlayerRenameMessage { code = refused == null ? PlayerDataPool.CAN_RENAME : PlayerDataPool.CANNOT_RENAME, name = a.Player.name });
             return refused;
         }
 
@@ -177,7 +167,7 @@ namespace GameServerStandIn
         {
             string refused = EntryRefusal(a, req.mapId);
             if (refused == null && req.mapId > (int)MapEnum.Fuben_Zhandou) a.PendingFuben = req.mapId;
-            Add(answer, Modules.SCENE, Cmd.RES_PRE_ENTER, new CS_SCENE { mapId = req.mapId, code = refused == null ? Cmd.ENTER_SUCC : Cmd.ENTER_FAIL, msg = refused ?? "" });
+            Add(answer, Modules.SCENE, SceneDataPool.RES_PRE_ENTER_SCENE, new CS_SCENE { mapId = req.mapId, code = refused == null ? SceneDataPool.ENTER_SUCC : SceneDataPool.ENTER_FAIL, msg = refused ?? "" });
             return refused;
         }
 
@@ -187,10 +177,10 @@ namespace GameServerStandIn
             string refused = EntryRefusal(a, req.mapId);
             if (refused != null)
             {
-                Add(answer, Modules.SCENE, Cmd.RES_ENTER, new CS_SCENE { mapId = (int)MapEnum.Login, code = Cmd.ENTER_FAIL, msg = refused });
+                Add(answer, Modules.SCENE, SceneDataPool.RES_ENTER_SCENE, new CS_SCENE { mapId = (int)MapEnum.Login, code = SceneDataPool.ENTER_FAIL, msg = refused });
                 return refused;
             }
-            Add(answer, Modules.SCENE, Cmd.RES_ENTER, new CS_SCENE { mapId = req.mapId, code = Cmd.ENTER_SUCC, msg = "" });
+            Add(answer, Modules.SCENE, SceneDataPool.RES_ENTER_SCENE, new CS_SCENE { mapId = req.mapId, code = SceneDataPool.ENTER_SUCC, msg = "" });
             a.Battle = 0;
             a.Treasury = null;
             int[] slots = a.TeamSlots(a.CurrentTeamId);
@@ -203,7 +193,7 @@ namespace GameServerStandIn
                     rank.teamList.Add(PlayerTeam(a));
                     rank.kapais.AddRange(SlotCards(a, slots));
                     AddEnemy(a, rank);
-                    Add(answer, Modules.RANK, Cmd.RES_RANK_TEAM, rank);
+                    Add(answer, Modules.RANK, zhandouDataPool.RES_RANK_SOILDET_TEAM, rank);
                     break;
                 case (int)MapEnum.Baoku:
                     a.Battle = req.mapId;
@@ -212,13 +202,13 @@ namespace GameServerStandIn
                     a.Treasury = new TreasuryRun { Boxes = MakeBoxes(a) };
                     ResTreasuryTeamMessage treasury = new ResTreasuryTeamMessage { rst = PlayerTeam(a), treasury = a.Treasury.Boxes };
                     treasury.kapais.AddRange(SlotCards(a, slots));
-                    Add(answer, Modules.BAOKU, Cmd.RES_TREASURY_TEAM, treasury);
+                    Add(answer, Modules.BAOKU, BaokuDataPool.RES_TREASURY_TEAM, treasury);
                     PushPlayer(a, answer);
                     break;
                 case (int)MapEnum.Fuben_Level:
                     ResFubenListMessage list = new ResFubenListMessage();
                     for (int i = 0; i < 3; i++) list.fubens.Add(FubenEntry(a, i));
-                    Add(answer, Modules.FUBEN, Cmd.RES_FUBEN_LIST, list);
+                    Add(answer, Modules.FUBEN, FubenDataPool.RES_SELECT_FUBEN_LIST, list);
                     break;
                 case (int)MapEnum.Fuben_Zhandou: case (int)MapEnum.Fuben_Zhandou_1: case (int)MapEnum.Fuben_Zhandou_2: case (int)MapEnum.Fuben_Zhandou_3:
                     int map = req.mapId == (int)MapEnum.Fuben_Zhandou ? a.PendingFuben : req.mapId;
@@ -229,7 +219,7 @@ namespace GameServerStandIn
                     fuben.rsts.Add(new SoilderTeam { team_id = 0, soilderIds = "0,0,0,0,0", player_id = 0, serverId = 0, player_name = "changjing" + (map - 1100) + "-" + BossNames[map - 1101] });
                     fuben.kapais.AddRange(SlotCards(a, slots));
                     fuben.kapais_enemy.AddRange(BossTeam(map - 1100, a.Fubens[map - 1101].Level));
-                    Add(answer, Modules.FUBEN, Cmd.RES_FUBEN_TEAM, fuben);
+                    Add(answer, Modules.FUBEN, FubenDataPool.RES_FUBEN_TEAM, fuben);
                     break;
             }
             return null;
