@@ -27,7 +27,7 @@ public class BattleTests
         GameObject card = new GameObject("kapai");
         card.AddComponent<RectTransform>();
         Fsm(card, new FsmInt("xingji"), new FsmInt("configId"), new FsmInt("id"), new FsmObject("pingzhi_val"), new FsmObject("jiaosetu_val"), new FsmString("jiacheng_val"), new FsmString("dengji_val"));
-        Path(card, "ditu/jiacheng/tubiao").AddComponent<Image>();
+        GameRun.Path(card, "ditu/jiacheng/tubiao").AddComponent<Image>();
         EngineHost.AddResource("kapai", card);
         GameObject effect = new GameObject("shuxing_tisheng");
         effect.AddComponent<RectTransform>();
@@ -61,12 +61,12 @@ public class BattleTests
                     Fsm(soldier, new FsmInt("caohua"), new FsmInt("fangpian"), new FsmInt("hongtao"), new FsmInt("heitao")).FsmName = "baoxiangjineng";
             }
         Listen(Fsm(new GameObject("youxi_chushihua"), new FsmString("wanjjia1_mingzi"), new FsmString("wanjjia2_mingzi")), "chushihua");
-        GameObject panel = Path(new GameObject("zhandou_huabu"), "jiesuan_UI");
+        GameObject panel = GameRun.Path(new GameObject("zhandou_huabu"), "jiesuan_UI");
         Listen(Fsm(panel, new FsmString("jifenwenzi_jieguo"), new FsmString("jinbiwenzi_jieguo"), new FsmString("baoshiwenzi_jieguo"),
             new FsmInt("jinku_dengji"), new FsmInt("jinku_jindu"), new FsmInt("jinkudengji_xianzhi"), new FsmInt("shuying_panding")), "jiesuan_tanchu");
-        Path(panel, "shengli/yemian/jiaoselan_UI/Viewport/Content");
+        GameRun.Path(panel, "shengli/yemian/jiaoselan_UI/Viewport/Content");
         for (int i = 1; i <= 5; i++)
-            Path(panel, "shengli/yemian/duiwu_weizhi/weizhi" + i);
+            GameRun.Path(panel, "shengli/yemian/duiwu_weizhi/weizhi" + i);
         Fsm(new GameObject("changjing"), new FsmGameObject("changjing"));
     }
 
@@ -78,15 +78,15 @@ public class BattleTests
         ticking.AddState("idle");
         ticking.AddState("update_daojishi");
         GameObject canvas = new GameObject("shangcheng_huabu");
-        Path(canvas, "zhezhao_dating").AddComponent<Animator>();
+        GameRun.Path(canvas, "zhezhao_dating").AddComponent<Animator>();
         GameObject buttons = new GameObject("shangtuceng2");
         for (int i = 1; i <= 3; i++)
         {
             foreach (string name in new[] { "level", "jiacheng", "daojishi" })
                 shown.FsmVariables.AddVariable(new FsmString("fuben" + i + "_" + name));
             ticking.FsmVariables.AddVariable(new FsmString("fuben" + i + "_daojishi"));
-            Path(canvas, "fuben1/xiangmu/xiangmu" + i + "/neirong/heilong_jiacheng_wenzi").AddComponent<Text>();
-            GameObject button = Path(buttons, "taiozhan_anniu" + i);
+            GameRun.Path(canvas, "fuben1/xiangmu/xiangmu" + i + "/neirong/heilong_jiacheng_wenzi").AddComponent<Text>();
+            GameObject button = GameRun.Path(buttons, "taiozhan_anniu" + i);
             Listen(Fsm(button), "anniuchuxian");
             button.SetActive(false);
         }
@@ -96,10 +96,10 @@ public class BattleTests
     static void BuildRanking()
     {
         GameObject canvas = new GameObject("zhandou_huabu");
-        Listen(Fsm(Path(canvas, "paohangbang_UI/mianban/wanjia_xinxi/wanjiaxinxi_1"), new FsmString("rank"), new FsmString("name"), new FsmString("aid"), new FsmString("score")), "init");
-        Path(canvas, "paohangbang_UI/mianban/liebiao_wanjiamingci/Viewport/Content");
-        Path(canvas, "zhezhao_huabu").AddComponent<Animator>();
-        Path(new GameObject("huabu"), "wangluo_biaoshi");
+        Listen(Fsm(GameRun.Path(canvas, "paohangbang_UI/mianban/wanjia_xinxi/wanjiaxinxi_1"), new FsmString("rank"), new FsmString("name"), new FsmString("aid"), new FsmString("score")), "init");
+        GameRun.Path(canvas, "paohangbang_UI/mianban/liebiao_wanjiamingci/Viewport/Content");
+        GameRun.Path(canvas, "zhezhao_huabu").AddComponent<Animator>();
+        GameRun.Path(new GameObject("huabu"), "wangluo_biaoshi");
     }
 
     static PlayMakerFSM Fsm(GameObject go, params NamedVariable[] variables)
@@ -118,22 +118,6 @@ public class BattleTests
         fsm.AddTransition(null, eventName, eventName);
     }
 
-    /// <summary>The child at path under root, made where missing.</summary>
-    static GameObject Path(GameObject root, string path)
-    {
-        Transform t = root.transform;
-        foreach (string name in path.Split('/'))
-        {
-            Transform next = t.Find(name);
-            if (next == null)
-            {
-                next = new GameObject(name).transform;
-                next.SetParent(t);
-            }
-            t = next;
-        }
-        return t.gameObject;
-    }
 
     static T Var<T>(string objectPath, string name, int fsm = 0) where T : NamedVariable
     {

@@ -51,6 +51,23 @@ public sealed class GameRun : IDisposable
         return false;
     }
 
+    /// <summary>The child at path under root, made where missing.</summary>
+    public static GameObject Path(GameObject root, string path)
+    {
+        Transform at = root.transform;
+        foreach (string name in path.Split('/'))
+        {
+            Transform next = at.Find(name);
+            if (next == null)
+            {
+                next = new GameObject(name).transform;
+                next.SetParent(at);
+            }
+            at = next;
+        }
+        return at.gameObject;
+    }
+
     public bool Logged(string text)
     {
         lock (Logs) return Logs.Exists(line => line.Contains(text));

@@ -181,7 +181,7 @@ public class MallTests
         GameObject huabu = new GameObject("shangcheng_huabu");
         for (int i = 0; i < Slots.Length; i++)
         {
-            PlayMakerFSM slot = Fsm(Path(huabu, "shangpinlan/Viewport/Content/" + Slots[i] + "/ditu/goumai_anniu"), "chushihua");
+            PlayMakerFSM slot = Fsm(GameRun.Path(huabu, "shangpinlan/Viewport/Content/" + Slots[i] + "/ditu/goumai_anniu"), "chushihua");
             slot.FsmVariables.AddVariable(new FsmInt("ID") { Value = (int)SHOP_INDEX.XIAO_KABAO + i });
             slot.FsmVariables.AddVariable(new FsmFloat("zhi"));
             slot.FsmVariables.AddVariable(new FsmString("num"));
@@ -189,14 +189,14 @@ public class MallTests
         }
         foreach (string coin in new[] { "jinbi", "baoshi" })
         {
-            PlayMakerFSM shown = Fsm(Path(huabu, "shanglan_UI/" + coin + "/" + coin + "_wenzi"), "shuzhijianshao", "shuzhizengjia");
+            PlayMakerFSM shown = Fsm(GameRun.Path(huabu, "shanglan_UI/" + coin + "/" + coin + "_wenzi"), "shuzhijianshao", "shuzhizengjia");
             shown.FsmVariables.AddVariable(new FsmFloat("shuzhixuejian"));
             shown.FsmVariables.AddVariable(new FsmFloat("shuzhizhengjia"));
         }
-        PlayMakerFSM opening = Fsm(Path(huabu, "kaibaodonghua"), "xiaokabao_donghua", "dakabao_donghua", "chaodakabao_donghua");
+        PlayMakerFSM opening = Fsm(GameRun.Path(huabu, "kaibaodonghua"), "xiaokabao_donghua", "dakabao_donghua", "chaodakabao_donghua");
         opening.FsmVariables.AddVariable(new FsmArray("huodekazu"));
-        Path(huabu, "kaibaodonghua/paizhanshi");
-        Fsm(Path(huabu, "yaoshi1/yaoshi_shuzi_wenzi")).FsmVariables.AddVariable(new FsmInt("shijizhi"));
+        GameRun.Path(huabu, "kaibaodonghua/paizhanshi");
+        Fsm(GameRun.Path(huabu, "yaoshi1/yaoshi_shuzi_wenzi")).FsmVariables.AddVariable(new FsmInt("shijizhi"));
         new GameObject("shangtuceng2");
     }
 
@@ -204,7 +204,7 @@ public class MallTests
     {
         GameObject reward = new GameObject("jiangli_wupin_UI");
         reward.AddComponent<RectTransform>();
-        Path(reward, "jiangli/wupinzhanshi/wupin/rongqi");
+        GameRun.Path(reward, "jiangli/wupinzhanshi/wupin/rongqi");
         PlayMakerFSM rewardFsm = Fsm(reward, "kaiqi");
         rewardFsm.FsmVariables.AddVariable(new FsmString("usen_biaoti"));
         rewardFsm.FsmVariables.AddVariable(new FsmString("zhcn_biaoti"));
@@ -221,7 +221,7 @@ public class MallTests
         // the card, with the variables DatingManager.newKapai writes
         GameObject card = new GameObject("kapai");
         card.AddComponent<RectTransform>();
-        Path(card, "ditu/jiacheng/tubiao").AddComponent<Image>();
+        GameRun.Path(card, "ditu/jiacheng/tubiao").AddComponent<Image>();
         FsmVariables vars = card.AddComponent<PlayMakerFSM>().FsmVariables;
         foreach (string name in new[] { "xingji", "configId", "id" })
             vars.AddVariable(new FsmInt(name));
@@ -245,21 +245,6 @@ public class MallTests
         return fsm;
     }
 
-    static GameObject Path(GameObject root, string path)
-    {
-        Transform at = root.transform;
-        foreach (string name in path.Split('/'))
-        {
-            Transform next = at.Find(name);
-            if (next == null)
-            {
-                next = new GameObject(name).transform;
-                next.SetParent(at);
-            }
-            at = next;
-        }
-        return at.gameObject;
-    }
 
     static PlayMakerFSM Slot(int i)
     {
