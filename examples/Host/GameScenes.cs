@@ -63,7 +63,7 @@ public static class GameScenes
         switch (scene.name)
         {
             case "LoadingScene": Attach("Loading", false, typeof(Loading)); break;
-            case "dating": Attach("dating", false, typeof(game.dating.dating), typeof(AchievementController), typeof(AchievementState)); break;
+            case "dating": Attach("dating", false, typeof(game.dating.dating), typeof(AchievementController), typeof(UnityEngine.UI.Button), typeof(AchievementState)); break;
             case "zhandou": Attach("zhandou", false, typeof(zhandou), typeof(zhandouController)); break;
             case "jinku_zhandou": Attach("Baoku", false, typeof(Baoku), typeof(BaokuController)); break;
             case "paihangbang": Attach("CrossRank", false, typeof(game.UI.CrossRank)); break;

@@ -1,4 +1,5 @@
 using gprotocol.logic;
+using HutongGames.PlayMaker;
 using UnityEngine;
 
 namespace game
@@ -8,10 +9,12 @@ namespace game
     /// </summary>
     public class KapaiManager : Singleton<KapaiManager>
     {
-        // add_value: 调用方目前都传 0
+        // add_value: 本次提升的加成 (百分点), 显示提升后的加成
         public GameObject initKapai(CS_Kapai cs_kapai, int add_value)
         {
-            return DatingManager.GetInstance().newKapai(cs_kapai, null);
+            GameObject kapai = DatingManager.GetInstance().newKapai(cs_kapai, null);
+            ((FsmString)kapai.GetComponents<PlayMakerFSM>()[0].FsmVariables.GetVariable("jiacheng_val")).Value = "+" + (int)System.Math.Round(cs_kapai.jiachengbi * 100f + add_value) + "%";
+            return kapai;
         }
 
         public GameObject initKapai2(CS_Kapai cs_kapai, int add_value)

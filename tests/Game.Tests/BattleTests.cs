@@ -404,6 +404,7 @@ public class BattleTests
             AssertSameStats(team);
             Transform[] effects = Enumerable.Range(1, 5).Select(i => GameObject.Find("jiesuan_UI/shengli/yemian/duiwu_weizhi/weizhi" + i).transform.GetChild(0).Find("shuxing_tisheng(Clone)")).ToArray();
             Assert.All(effects, e => Assert.False(e.gameObject.activeSelf));
+            Assert.Equal(new[] { "+40%", "+5%", "+0%" }, team.Take(3).Select((k, i) => Str("jiesuan_UI/shengli/yemian/duiwu_weizhi/weizhi" + (i + 1) + "/" + k.kapai_id, "jiacheng_val")));
             EngineHost.Frames(20);
             Assert.All(effects, e => Assert.True(e.gameObject.activeSelf));
 
