@@ -37,7 +37,7 @@ public class LanguageSet : MonoBehaviour
             FsmVariables gvs = PlayMakerGlobals.Instance.Variables;
             FsmInt yuyan_value = (FsmInt)gvs.GetVariable("yuyan_kongzhi");
 
-            if (Application.systemLanguage.Equals(SystemLanguage.Chinese))
+            if (Application.systemLanguage.Equals(SystemLanguage.Chinese) || Application.systemLanguage.Equals(SystemLanguage.ChineseSimplified) || Application.systemLanguage.Equals(SystemLanguage.ChineseTraditional))
             {
                 yuyan_value.Value = 0;
             }

@@ -54,7 +54,7 @@ namespace gprotocol
         /// <summary>
         /// 副本-战斗地图
         /// </summary>
-        [ProtoEnum(Name = @"Fuben_Zhandou", Value = 1007)]
+        [ProtoEnum(Name = @"Fuben_Zhandou", Value = 1100)]
         Fuben_Zhandou = 1100,
 
         /// <summary>

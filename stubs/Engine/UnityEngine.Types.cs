@@ -56,7 +56,7 @@ namespace UnityEngine
 
     public enum LogType { Error, Assert, Warning, Log, Exception }
     public enum RuntimePlatform { WindowsEditor, WindowsPlayer, Android, IPhonePlayer }
-    public enum SystemLanguage { Chinese, English }
+    public enum SystemLanguage { Chinese, English, ChineseSimplified, ChineseTraditional }
 
     public static class Debug
     {

@@ -262,6 +262,12 @@ public class ActionsAndHelpersTests : IDisposable
 
         Assert.Equal("重新连接", ui.changeText);
         Assert.Equal("重新连接", ((FsmString)fsm.FsmVariables.GetVariable("StatusText")).Value);
+
+        // Unregistered, it no longer follows connection events.
+        ui.unregistListener();
+        SingletonMonoBehaviour<MessageCenter>.Instance.PostEvent(eGameLogicEventType.ConnectFail);
+        EngineHost.Frames(2);
+        Assert.Equal("重新连接", ui.changeText);
     }
 
     [Fact]

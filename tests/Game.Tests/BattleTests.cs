@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using game.baoku;
@@ -9,6 +10,7 @@ using GameServerStandIn;
 using gprotocol;
 using gprotocol.logic;
 using HutongGames.PlayMaker;
+using ProtoBuf;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -209,13 +211,24 @@ public class BattleTests
     {
         using (GameRun run = new GameRun())
         {
-            Login(run);
+            Account account = Login(run);
             Account other = run.Server.CreateAccount();
             EnterBattle(run, (int)MapEnum.Zhandou, "zhandou");
             Assert.Equal(other.Player.name, Str("youxi_chushihua", "wanjjia2_mingzi"));
             int[] team = other.TeamSlots(0);
             for (int i = 0; i < 5; i++)
                 AssertSoldier("wanjia2_jiaose" + (i + 1), other.Cards[team[i]]);
+
+            // The same answer with the opponent (same server) listed first: each side keeps its own team.
+            ResRankTeamMessage reversed = new ResRankTeamMessage();
+            reversed.teamList.Add(new SoilderTeam { player_id = other.Id, serverId = account.Player.serverId, player_name = other.Player.name });
+            reversed.teamList.Add(new SoilderTeam { player_id = account.Id, serverId = account.Player.serverId, player_name = account.Player.name });
+            MemoryStream data = new MemoryStream();
+            Serializer.Serialize(data, reversed);
+            SingletonMonoBehaviour<MessageCenter>.Instance.PostNetMessage(new eProtocalCommand(Modules.RANK, (short)zhandouDataPool.RES_RANK_SOILDET_TEAM), data.ToArray());
+            EngineHost.Frame();
+            Assert.Equal(account.Player.name, Str("youxi_chushihua", "wanjjia1_mingzi"));
+            Assert.Equal(other.Player.name, Str("youxi_chushihua", "wanjjia2_mingzi"));
         }
     }
 

@@ -586,6 +586,8 @@ public class LobbyTests
     [Theory]
     [InlineData(SystemLanguage.English, 0, 0, 1)]
     [InlineData(SystemLanguage.Chinese, 0, 1, 0)]
+    [InlineData(SystemLanguage.ChineseSimplified, 0, 1, 0)]
+    [InlineData(SystemLanguage.ChineseTraditional, 0, 1, 0)]
     [InlineData(SystemLanguage.English, 1, 0, 0)]
     public void TheSystemLanguageSetsTheGameLanguageUnlessAlreadyJudged(SystemLanguage system, int judged, int before, int expected)
     {

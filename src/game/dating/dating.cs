@@ -31,7 +31,7 @@ namespace game.dating
 
 		public static dating GetInstance() {
 			if (instance == null) {
-				instance = new dating();
+				instance = GameObject.Find(instanceName).GetComponent<dating>();
 			}
 			return instance;
 		}
@@ -133,6 +133,7 @@ namespace game.dating
         }
 
         private float timer = 0;
+        private float timer_close = 0;
         public void ZheZhao_Open(float _fromValue, float _toValue, float _time, string _renderer)
         {
             if (UnityEngine.GameObject.Find("huiduzhezhao") == null)
@@ -163,13 +164,13 @@ namespace game.dating
             }
              
             SpriteRenderer sr = UnityEngine.GameObject.Find("huiduzhezhao").GetComponent<SpriteRenderer>();
-            timer += Time.deltaTime;
-            timer = (float)Math.Round(timer, 2);
-            float height = Mathf.Lerp(_fromValue / 255f, _toValue / 255f, timer / _time);
+            timer_close += Time.deltaTime;
+            timer_close = (float)Math.Round(timer_close, 2);
+            float height = Mathf.Lerp(_fromValue / 255f, _toValue / 255f, timer_close / _time);
             sr.color = new Color(sr.color.r, sr.color.g, sr.color.b, height);
-            if (timer >= _time)
+            if (timer_close >= _time)
             {
-                timer = 0;
+                timer_close = 0;
                 on_off_close = false;
                 PlayMakerFSM.BroadcastEvent("huiduzhezhaoguan");
             }

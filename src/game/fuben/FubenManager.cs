@@ -259,7 +259,7 @@ namespace game.fuben {
                     pm++;
                 }
                 GameObject temp = new GameObject();
-                temp.transform.DOMoveZ(0.1f, 2).OnComplete(ShowB);
+                temp.transform.DOMoveZ(0.1f, 2).OnComplete(() => { GameObject.Destroy(temp); ShowB(); });
             } else if (fsmCode.Value == 0) {
                 foreach (CS_Kapai k in team1) {
                     if (k.bingzhong > 0) {

@@ -23,7 +23,7 @@ namespace game.scene
         {
             if (instance == null)
             {
-                instance = new SceneController();
+                instance = GameObject.Find(instanceName).GetComponent<SceneController>();
                 GameObject protocal = GameObject.Find(instanceName);
                 GameObject.DontDestroyOnLoad(protocal);
             }

@@ -50,9 +50,9 @@ namespace game.zhandou
         /// </summary>
         public bool findPlayer(SoilderTeam st)
         {
-            if (st.player_id == PlayerManager.GetInstance().player.player_id)
+            if (st.player_id != PlayerManager.GetInstance().player.player_id)
             {
-                return true;
+                return false;
             }
             if (st.serverId == PlayerManager.GetInstance().player.serverId)
             {

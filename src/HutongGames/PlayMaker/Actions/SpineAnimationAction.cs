@@ -121,11 +121,11 @@ namespace HutongGames.PlayMaker.Actions
 						// example, 1 plus a timeScale of 0.5 gives 1.5.
 						case AnimationCommand.SpeedUp:
 							var trackEntry = skeleton.state.GetCurrent(track.Value);
-							trackEntry.timeScale += timeScale.Value;
+							if (trackEntry != null) trackEntry.timeScale += timeScale.Value;
 							break;
 						case AnimationCommand.SpeedDown:
 							var trackEntryDowm = skeleton.state.GetCurrent(track.Value);
-							trackEntryDowm.timeScale -= timeScale.Value;
+							if (trackEntryDowm != null) trackEntryDowm.timeScale -= timeScale.Value;
 							break;
 						case AnimationCommand.Clear:
 							skeleton.state.ClearTrack(track.Value);
