@@ -54,7 +54,7 @@ public class ActionsAndHelpersTests : IDisposable
         return fsm;
     }
 
-    // ---- J49 SpineAnimationAction ----
+    // ---- SpineAnimationAction ----
 
     [Theory]
     [InlineData(Command.Add)]
@@ -161,7 +161,7 @@ public class ActionsAndHelpersTests : IDisposable
         Assert.Contains(("Not valid animation skeleton data!", LogType.Warning), logs);
     }
 
-    // ---- J50 SpineSetAnimation ----
+    // ---- SpineSetAnimation ----
 
     // "run" lasts 2 s; a forced duration of 4 s, or a time scale of 0.5, makes it last 4 s.
     [Theory]
@@ -197,7 +197,7 @@ public class ActionsAndHelpersTests : IDisposable
         Assert.Equal(forced ? 1f : 0.5f, action.animationTimeScale.Value);
     }
 
-    // ---- J51 SpineSlotAction ----
+    // ---- SpineSlotAction ----
 
     // enabled: null for unset, else its value.
     [Theory]
@@ -244,7 +244,7 @@ public class ActionsAndHelpersTests : IDisposable
         Assert.Equal("done", fsm.ActiveStateName);
     }
 
-    // ---- J2 ServerStatusUI ----
+    // ---- ServerStatusUI ----
 
     [Fact]
     public void CheckStatusWhileDisconnectedShowsReconnectTextAfterUpdateAndWritesItIntoTheFsm()
@@ -293,7 +293,7 @@ public class ActionsAndHelpersTests : IDisposable
         Assert.Null(none.FsmVariables.GetVariable("StatusText"));
     }
 
-    // ---- J7 popups ----
+    // ---- popups ----
 
     // language: the global "yuyan_kongzhi" (0 simplified Chinese, else English).
     [Theory]
@@ -326,7 +326,7 @@ public class ActionsAndHelpersTests : IDisposable
         Assert.Equal("open", fsm.ActiveStateName);
     }
 
-    // ---- J10 SoilderUtils ----
+    // ---- SoilderUtils ----
 
     [Fact]
     public void SetGoPutsOnlyTheSoldiersFirstChildInSortingOrder86()

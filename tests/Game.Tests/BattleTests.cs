@@ -16,7 +16,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The rank battle, the treasury, the dungeon and the cross-server ranking (J31–J40, J44–J48).</summary>
+/// <summary>The rank battle, the treasury, the dungeon and the cross-server ranking.</summary>
 public class BattleTests
 {
     // ---- what the scenes hold (scenes are engine assets: only the objects the scripts look up) ----
@@ -172,7 +172,7 @@ public class BattleTests
         Assert.Equal("jiaose/" + Global.GetInstance().d_crazy_infos[card.bingzhong.ToString()].u_moxing, Var<FsmGameObject>(soldier, "u_moxing").Value.name);
     }
 
-    // ---- J31–J33 the rank battle ----
+    // ---- the rank battle ----
 
     [Fact]
     public void RankBattleSetsUpBothTeamsReportsAWinAndALossAndReturnsToTheLobby()
@@ -232,7 +232,7 @@ public class BattleTests
         }
     }
 
-    // ---- J34–J37 the treasury ----
+    // ---- the treasury ----
 
     [Fact]
     public void TreasuryShowsItsBoxesCountsRewardsOfDestroyedBoxesOnAWinAndALossAndReturnsToTheLobby()
@@ -325,7 +325,7 @@ public class BattleTests
         Assert.Equal(40, Var<FsmInt>("zhandou_huabu/jiesuan_UI", "jinku_jindu").Value);
     }
 
-    // ---- J44–J48 the dungeon ----
+    // ---- the dungeon ----
 
     static string Clock(int t)
     {
@@ -451,7 +451,7 @@ public class BattleTests
         }
     }
 
-    // ---- J38–J40 the cross-server ranking ----
+    // ---- the cross-server ranking ----
 
     [Fact]
     public void RankingShowsTheOwnRowAndOneRowPerPlayerUpdatesTheRankAndReturnsToTheLobby()

@@ -208,7 +208,7 @@ public class LobbyTests
         return int.Parse(Cards.Keys.First(k => !before.Contains(k) && Cards[k].bingzhong == unitType));
     }
 
-    // ---- J17, J16: the lobby builds on entry ----
+    // ---- the lobby builds on entry ----
 
     [Fact]
     public void LobbyBuildsTheCardListTeamsAndPlayerPanelFromTheServer()
@@ -259,7 +259,7 @@ public class LobbyTests
         }
     }
 
-    // ---- J18: a selected card's info ----
+    // ---- a selected card's info ----
 
     [Fact]
     public void SelectingACardShowsItsInfoInTheCurrentLanguage()
@@ -295,7 +295,7 @@ public class LobbyTests
         }
     }
 
-    // ---- J26, J24, J19: new cards from the server, filtered by class ----
+    // ---- new cards from the server, filtered by class ----
 
     [Fact]
     public void CardsTheServerCreatesJoinTheListAndTheClassFilterShowsOnlyTheirClass()
@@ -322,7 +322,7 @@ public class LobbyTests
         }
     }
 
-    // ---- J20, J21: team slots, the per-class limit, saving ----
+    // ---- team slots, the per-class limit, saving ----
 
     [Fact]
     public void SoldiersGoIntoTeamSlotsUpToTheClassLimitAndASavedTeamComesBackFromTheServer()
@@ -399,7 +399,7 @@ public class LobbyTests
         Assert.True(manager.isAllowIn(new CS_Kapai { kapai_id = 98, bingzhong = unitType == 1011 ? 1012 : 1011 }, 2));
     }
 
-    // ---- J22: fusion ----
+    // ---- fusion ----
 
     [Fact]
     public void FusingACardIntoTheSelectedOneRaisesItsLevelForItsGoldAndTheServerTakesTheFedCard()
@@ -450,7 +450,7 @@ public class LobbyTests
         }
     }
 
-    // ---- J23, J25: selling ----
+    // ---- selling ----
 
     [Fact]
     public void SellingACardClearsItsTeamSlotAndTheLastCardIsKept()
@@ -486,7 +486,7 @@ public class LobbyTests
         }
     }
 
-    // ---- J15: renaming ----
+    // ---- renaming ----
 
     [Fact]
     public void RenamingRefusesSensitiveAndTakenNamesThenRenamesAndClosesThePanel()
@@ -528,7 +528,7 @@ public class LobbyTests
         }
     }
 
-    // ---- J27: treasury key timer ----
+    // ---- treasury key timer ----
 
     [Fact]
     public void TheKeyTimerAsksForAKeyOnceItHasRunOutAndThenCountsDownAgain()
@@ -544,7 +544,7 @@ public class LobbyTests
         }
     }
 
-    // ---- J28, J9: achievements and the language button ----
+    // ---- achievements and the language button ----
 
     [Fact]
     public void AchievementsFillOnTheFirstTickShowANewRewardOnceAndTheLanguageButtonSwitchesTheTexts()
@@ -609,7 +609,7 @@ public class LobbyTests
         }
     }
 
-    // ---- J29, J30: leaving the lobby, overlays ----
+    // ---- leaving the lobby, overlays ----
 
     [Theory]
     [InlineData("1002", "zhandou")]

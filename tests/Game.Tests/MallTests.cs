@@ -19,7 +19,7 @@ public class MallTests
     const string Coins = "shangcheng_huabu/shanglan_UI/jinbi/jinbi_wenzi";
     const string Gems = "shangcheng_huabu/shanglan_UI/baoshi/baoshi_wenzi";
 
-    // J41 enter, J43 back
+    // enter and back
     [Fact]
     public void EnteringTheMallShowsTheMoneyAndThePricesAndBackReturnsToTheLobby()
     {
@@ -42,7 +42,7 @@ public class MallTests
         }
     }
 
-    // J42: the small pack costs coins and brings one card
+    // the small pack costs coins and brings one card
     [Fact]
     public void BuyingACardPackChargesItsPriceAndShowsTheCardsWithThePacksAnimation()
     {
@@ -69,7 +69,7 @@ public class MallTests
         }
     }
 
-    // J42: the key costs gems; the key is shown above the mall with the new count
+    // the key costs gems; the key is shown above the mall with the new count
     [Fact]
     public void BuyingAKeyShowsTheKeyAndTheNewKeyCount()
     {
@@ -92,7 +92,7 @@ public class MallTests
         }
     }
 
-    // J42: 180 gems for the super pack while the player holds 100
+    // 180 gems for the super pack while the player holds 100
     [Fact]
     public void APurchaseThePlayerCannotPayShowsTheTipsInTheMallsPopupAndChargesNothing()
     {
@@ -115,7 +115,7 @@ public class MallTests
         }
     }
 
-    // J42: gem packs are in-app purchases (the store acts on iOS only): nothing reaches the
+    // gem packs are in-app purchases (the store acts on iOS only): nothing reaches the
     // server and nothing is granted. The gems a paid pack brings are shown when its answer comes.
     [Fact]
     public void InAppGemPacksGrantNothingWithoutPaymentAndAPaidPackShowsTheGemsAdded()
