@@ -91,9 +91,9 @@ public class ConfigDataManager
 		Stream stream = GetDataFileStream(FileName);
         if (stream != null)
         {
-            T param = Serializer.Deserialize<T>(stream);
+            T config = Serializer.Deserialize<T>(stream);
             stream.Close();
-            return param;
+            return config;
         }
 		return default(T);
 	}
@@ -114,19 +114,16 @@ public class ConfigDataManager
             while (!www.isDone) { }
             byte[] bytes = www.bytes;
 
-            Stream stream = new MemoryStream(bytes);
-            return stream;
+            return new MemoryStream(bytes);
         }
         if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            Stream stream = File.OpenRead(file_path);
-            return stream;
+            return File.OpenRead(file_path);
 
         }
         if (File.Exists(file_path))
         {
-            Stream stream = new FileStream(file_path, FileMode.Open);
-            return stream;
+            return new FileStream(file_path, FileMode.Open);
         }
         return null;
     }

@@ -50,11 +50,11 @@ public class Global
         // other value. A key with no entry comes back unchanged.
         if (d_local_infos.ContainsKey(key))
         {
-            LOCAL_INFO v = d_local_infos[key];
+            LOCAL_INFO local_info = d_local_infos[key];
             if (yuyan_value.Value == 0)
-                return v.CH_Simp;
+                return local_info.CH_Simp;
             else
-                return v.EN;
+                return local_info.EN;
         }
         return key;
     }

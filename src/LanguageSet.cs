@@ -28,11 +28,9 @@ public class LanguageSet : MonoBehaviour
         FsmVariables fvs = fsms[0].FsmVariables;
         FsmInt judgment_value = (FsmInt)fvs.GetVariable("LANGUAGE_JUDGMENT_V");
 
-        int i = judgment_value.Value;
-        if(i == 0)
+        if(judgment_value.Value == 0)
         {
-            string language = Application.systemLanguage.ToString();
-            Debug.Log("language=" + language);
+            Debug.Log("language=" + Application.systemLanguage.ToString());
 
             FsmVariables gvs = PlayMakerGlobals.Instance.Variables;
             FsmInt yuyan_value = (FsmInt)gvs.GetVariable("yuyan_kongzhi");

@@ -19,9 +19,7 @@ public class Loading : MonoBehaviour
     {
 			// When loadName is null nothing is loaded and the current scene stays.
 			if (Global.GetInstance().loadName!=null) {
-				AsyncOperation async = SceneManager.LoadSceneAsync(Global.GetInstance().loadName);
-
-				yield return async;
+				yield return SceneManager.LoadSceneAsync(Global.GetInstance().loadName);
 			}
 	
 	}

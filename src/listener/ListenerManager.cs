@@ -47,8 +47,7 @@ namespace listener
 
         void CallBack_PoseEvent(object _eventParam)
         {
-            string value = (string)_eventParam;
-            Debug.Log(value);
+            Debug.Log((string)_eventParam);
         }
 
         void CallBack_HeartBeatEvent(byte[] _msgData)

@@ -47,7 +47,7 @@ namespace HutongGames.PlayMaker.Actions
 		SkeletonAnimation skeletonAnimation;
 
 		bool called;
-		float ellapsedDelay;
+		float remainingDelay;
 
         public override void Reset()
         {
@@ -58,7 +58,7 @@ namespace HutongGames.PlayMaker.Actions
 			color = new FsmColor{ UseVariable = true };
 			enabled = new FsmBool{ UseVariable = true };
 			called = false;
-			ellapsedDelay = 0f;
+			remainingDelay = 0f;
         }
 		
 		public override void OnEnter(){
@@ -79,7 +79,7 @@ namespace HutongGames.PlayMaker.Actions
 			else
 			{
 				// Counts down in scaled time from delay.
-				ellapsedDelay = delay.Value;
+				remainingDelay = delay.Value;
 			}
 		}
 
@@ -88,8 +88,8 @@ namespace HutongGames.PlayMaker.Actions
 			// Only does work when a delay is set. called stops Do from running again.
 			if(!delay.IsNone && !called){
 
-				ellapsedDelay -= Time.deltaTime;
-				if(ellapsedDelay <= 0f){
+				remainingDelay -= Time.deltaTime;
+				if(remainingDelay <= 0f){
 					Do();
 				}
 			}
