@@ -47,8 +47,7 @@ namespace game.achievement
                         text_wangcheng.text = Global.GetInstance().getLocalInfo("ACHIEVE_DO");
                         text_wangcheng.color = Color.red;
                         //设置成领取后的标记
-                        int id = ka.kapai_id;
-                        showkapai(id, goDi.transform);
+                        showkapai(ka.kapai_id, goDi.transform);
 
                         achieveList[i].achieve_state = 2;
                     }
@@ -92,17 +91,16 @@ namespace game.achievement
             kapaiPrefab.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
             kapaiPrefab.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 0);
 
-            Dictionary<string, CRAZY_INFO> d_crazy_infos = Global.GetInstance().d_crazy_infos;
-            CRAZY_INFO crazy_info = d_crazy_infos[cs_kapai.bingzhong.ToString()];
+            CRAZY_INFO crazy_info = Global.GetInstance().d_crazy_infos[cs_kapai.bingzhong.ToString()];
 
             PlayMakerFSM fsm = kapaiPrefab.GetComponent<PlayMakerFSM>();
             if (fsm != null)
             {
                 HutongGames.PlayMaker.FsmVariables fsmVariable = fsm.FsmVariables;
-                HutongGames.PlayMaker.FsmString fname = (HutongGames.PlayMaker.FsmString)fsmVariable.GetVariable("usen_biaoti");
-                fname.Value = crazy_info.n_mingzi_usen;
-                HutongGames.PlayMaker.FsmString fname2 = (HutongGames.PlayMaker.FsmString)fsmVariable.GetVariable("zhcn_biaoti");
-                fname2.Value = crazy_info.n_mingzi_zhcn;
+                HutongGames.PlayMaker.FsmString fname_usen = (HutongGames.PlayMaker.FsmString)fsmVariable.GetVariable("usen_biaoti");
+                fname_usen.Value = crazy_info.n_mingzi_usen;
+                HutongGames.PlayMaker.FsmString fname_zhcn = (HutongGames.PlayMaker.FsmString)fsmVariable.GetVariable("zhcn_biaoti");
+                fname_zhcn.Value = crazy_info.n_mingzi_zhcn;
                 fsm.SendEvent("kaiqi");
             }
         }

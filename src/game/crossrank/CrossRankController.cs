@@ -47,7 +47,7 @@ namespace game.crossrank
             //接收服务器id
             ResCrossUUIDMessage proto = SocketManager.ProtoBuf_Deserialize<ResCrossUUIDMessage>(_msgData);
 
-            long newId = long.Parse(proto.code.ToString());
+            long newId = proto.code;
 
             if(newId == 0)
             {
@@ -56,7 +56,7 @@ namespace game.crossrank
             }
             Global.GetInstance().player_id = newId;
             //保存在本地
-            ConfigDataManager.GetInstance().SavePlayer(long.Parse(proto.code.ToString()));
+            ConfigDataManager.GetInstance().SavePlayer(newId);
 
             //根据id从服务器请求信息
             Singleton<listener.ListenerManager>.Instance.PostEvent(eGameLogicEventType.LoginReqInfo, null);

@@ -40,8 +40,7 @@ namespace game.crossrank{
             }
             PlayMakerFSM.BroadcastEvent(EVENT_CALL_UI_INIT);
 
-            GameObject go_new = GameObject.Find("huabu/wangluo_biaoshi");
-            go_new.SetActive(false);
+            GameObject.Find("huabu/wangluo_biaoshi").SetActive(false);
         }
 
         public void ui_call_backToDating()
@@ -73,8 +72,7 @@ namespace game.crossrank{
         
         private void init_wanjiaxinxi(CrossBpRank cbr)
         {
-            string bingzhong_prefab = "crossrank/xiangmulan";
-            GameObject prefab = (UnityEngine.Object.Instantiate(Resources.Load(bingzhong_prefab, typeof(GameObject)) as GameObject)) as GameObject;
+            GameObject prefab = UnityEngine.Object.Instantiate(Resources.Load("crossrank/xiangmulan", typeof(GameObject)) as GameObject);
 
             GameObject contentGo = GameObject.Find("zhandou_huabu/paohangbang_UI/mianban/liebiao_wanjiamingci/Viewport/Content");
 
@@ -90,8 +88,8 @@ namespace game.crossrank{
 				return;
 			}
 
-            HutongGames.PlayMaker.FsmString fpatten = (HutongGames.PlayMaker.FsmString)vs.GetVariable("player_id");
-            fpatten.Value = cbr.playerId+"";
+            HutongGames.PlayMaker.FsmString f_player_id = (HutongGames.PlayMaker.FsmString)vs.GetVariable("player_id");
+            f_player_id.Value = cbr.playerId+"";
             
             this.init_pm(vs, cbr);
 

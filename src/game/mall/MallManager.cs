@@ -288,9 +288,9 @@ namespace game.mall
                 for (int i = 0; i < count; i++)
                 {
                     CS_Kapai kapai = message.kapais[i];
-                    GameObject pop = Singleton<KapaiManager>.Instance.initKapai2(kapai, 0);
-                    pop.SetActive(true);
-                    arr[i] = pop;
+                    GameObject go_kapai = Singleton<KapaiManager>.Instance.initKapai2(kapai, 0);
+                    go_kapai.SetActive(true);
+                    arr[i] = go_kapai;
                 }
                 f_arr.Values = arr;
                 if (message.code == (int)SHOP_INDEX.XIAO_KABAO)
@@ -328,11 +328,11 @@ namespace game.mall
             GameObject gameObject = GameObject.Find("shangtuceng2");
 
             //获取钥匙界面
-            GameObject jianglikapai = (GameObject)GameObject.Instantiate(LoadResourcesUtils.GetInstance().loadAssetBundlesUI("jiangli_wupin_UI"));
+            GameObject jianglikapai = GameObject.Instantiate(LoadResourcesUtils.GetInstance().loadAssetBundlesUI("jiangli_wupin_UI"));
             //从钥匙界面获取钥匙界面随机生成的钥匙
             Transform shuaixin = jianglikapai.transform.Find("jiangli/wupinzhanshi/wupin/rongqi");
             //获取钥匙
-            GameObject yaoshi = (GameObject)GameObject.Instantiate(LoadResourcesUtils.GetInstance().loadAssetBundlesUI("yaoshi"));
+            GameObject yaoshi = GameObject.Instantiate(LoadResourcesUtils.GetInstance().loadAssetBundlesUI("yaoshi"));
             
             yaoshi.transform.parent = shuaixin;
             yaoshi.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
@@ -354,24 +354,23 @@ namespace game.mall
                 f_c.Value = Global.GetInstance().getLocalInfo("TREASURYKEY");
                 pm.SendEvent("kaiqi");
             }
-            PlayMakerFSM pm2 = GameObject.Find(this.content + "/" + path10).GetComponent<PlayMakerFSM>();
-            FsmVariables fsmVariables2 = pm2.FsmVariables;
-            FsmFloat f_zhi = (FsmFloat)fsmVariables2.GetVariable("zhi");
+            PlayMakerFSM pm_yaoshi = GameObject.Find(this.content + "/" + path10).GetComponent<PlayMakerFSM>();
+            FsmFloat f_zhi = (FsmFloat)pm_yaoshi.FsmVariables.GetVariable("zhi");
             if (f_zhi != null)
             {
                 f_zhi.Value = diamond;
             }
-            pm2.SendEvent("chushihua");
+            pm_yaoshi.SendEvent("chushihua");
 
             //显示钥匙数量
             if (this.pm_yaoshishuzi == null)
             {
                 this.pm_yaoshishuzi = GameObject.Find("shangcheng_huabu").transform.Find("yaoshi1/yaoshi_shuzi_wenzi").gameObject.GetComponent<PlayMakerFSM>();
             }
-            FsmVariables fsmVariables3 = this.pm_yaoshishuzi.FsmVariables;
-            if (fsmVariables3 != null)
+            FsmVariables fsmVariables_yaoshishuzi = this.pm_yaoshishuzi.FsmVariables;
+            if (fsmVariables_yaoshishuzi != null)
             {
-                FsmInt f_shijizhi = (FsmInt)fsmVariables3.GetVariable("shijizhi");
+                FsmInt f_shijizhi = (FsmInt)fsmVariables_yaoshishuzi.GetVariable("shijizhi");
                 f_shijizhi.Value = keyNum;
             }
         }

@@ -102,15 +102,15 @@ namespace game.player
 
                 Transform parent = main.transform;
 
-                GameObject ui_rename = (GameObject)GameObject.Instantiate(LoadResourcesUtils.GetInstance().loadAssetBundlesUI("mingzi_zhiding"));
+                GameObject ui_rename = GameObject.Instantiate(LoadResourcesUtils.GetInstance().loadAssetBundlesUI("mingzi_zhiding"));
                 ui_rename.transform.parent = parent;
 
                 ui_rename.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
                 ui_rename.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
                 ui_rename.name = "mingzi_zhiding";
                 
-                Text text1 = ui_rename.transform.Find("wanjiashurulan/Text_Name_Exists").gameObject.GetComponent<Text>();
-                text1.text = string.Empty;
+                Text text_name_exists = ui_rename.transform.Find("wanjiashurulan/Text_Name_Exists").gameObject.GetComponent<Text>();
+                text_name_exists.text = string.Empty;
             }
         }
 
@@ -118,17 +118,17 @@ namespace game.player
         public void checkname(int code)
         {
             GameObject main = GameObject.Find("dating_huabu");
-            Text text1 = main.transform.Find("mingzi_zhiding/wanjiashurulan/Text_Name_Exists").gameObject.GetComponent<Text>();
+            Text text_name_exists = main.transform.Find("mingzi_zhiding/wanjiashurulan/Text_Name_Exists").gameObject.GetComponent<Text>();
             if (code == PlayerDataPool.CAN_RENAME)
             {
-                text1.text = Global.GetInstance().getLocalInfo("CAN_RENAME");
-                text1.color = Color.green;
+                text_name_exists.text = Global.GetInstance().getLocalInfo("CAN_RENAME");
+                text_name_exists.color = Color.green;
             }
             else
             {
                 
-                text1.text = Global.GetInstance().getLocalInfo("CANNOT_RENAME");
-                text1.color = Color.red;
+                text_name_exists.text = Global.GetInstance().getLocalInfo("CANNOT_RENAME");
+                text_name_exists.color = Color.red;
             }
         }
 
@@ -139,7 +139,7 @@ namespace game.player
         public void updatename(int code, string name)
         {
             GameObject main = GameObject.Find("dating_huabu");
-            Text text1 = main.transform.Find("mingzi_zhiding/wanjiashurulan/Text_Name_Exists").gameObject.GetComponent<Text>();
+            Text text_name_exists = main.transform.Find("mingzi_zhiding/wanjiashurulan/Text_Name_Exists").gameObject.GetComponent<Text>();
             Text text = main.transform.Find("mingzi_zhiding/wanjiashurulan/mingzishurukuang/Text").GetComponent<Text>();
 
             if (code == PlayerDataPool.CAN_RENAME)
@@ -167,8 +167,8 @@ namespace game.player
             }
             else
             {
-                text1.text = Global.GetInstance().getLocalInfo("CANNOT_RENAME");
-                text1.color = Color.red;
+                text_name_exists.text = Global.GetInstance().getLocalInfo("CANNOT_RENAME");
+                text_name_exists.color = Color.red;
                 
                 main.transform.Find("mingzi_zhiding/wanjiashurulan/Text_Name_Exists").gameObject.SetActive(true);
 

@@ -24,8 +24,7 @@ namespace game.scene
             if (instance == null)
             {
                 instance = GameObject.Find(instanceName).GetComponent<SceneController>();
-                GameObject protocal = GameObject.Find(instanceName);
-                GameObject.DontDestroyOnLoad(protocal);
+                GameObject.DontDestroyOnLoad(GameObject.Find(instanceName));
             }
             return instance;
         }
@@ -117,7 +116,7 @@ namespace game.scene
             {
                 Singleton<listener.ListenerManager>.Instance.PostEvent(eGameLogicEventType.SceneEnterFubenlevel, message);
             }
-            else if (message.mapId > 1100) //即将进入副本关卡战斗场景
+            else if (message.mapId > (int)MapEnum.Fuben_Zhandou) //即将进入副本关卡战斗场景
             {
                 if (message.code == SceneDataPool.ENTER_SUCC) //验证通过
                 {

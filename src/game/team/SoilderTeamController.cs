@@ -14,14 +14,14 @@ namespace game.team
         {
             Debug.Log("SoilderTeamController OnEnable");
             SingletonMonoBehaviour<MessageCenter>.Instance.addObsever(new eProtocalCommand(Modules.SOILDER_TEAM, (short)SoilderTeamDataPool.RES_PLAYER_TEAM_LIST), CallBack_ProtoBuff_player_team_List);
-            SingletonMonoBehaviour<MessageCenter>.Instance.addObsever(new eProtocalCommand(Modules.SOILDER_TEAM, (short)SoilderTeamDataPool.RES_UPDATE_TEAM), CallBack_ProtoBuff_update_team_Remove);
+            SingletonMonoBehaviour<MessageCenter>.Instance.addObsever(new eProtocalCommand(Modules.SOILDER_TEAM, (short)SoilderTeamDataPool.RES_UPDATE_TEAM), CallBack_ProtoBuff_update_team);
         }
 
         void OnDisable()
         {
             Debug.Log("SoilderTeamController OnDisable");
             SingletonMonoBehaviour<MessageCenter>.Instance.removeObserver(new eProtocalCommand(Modules.SOILDER_TEAM, (short)SoilderTeamDataPool.RES_PLAYER_TEAM_LIST), CallBack_ProtoBuff_player_team_List);
-            SingletonMonoBehaviour<MessageCenter>.Instance.removeObserver(new eProtocalCommand(Modules.SOILDER_TEAM, (short)SoilderTeamDataPool.RES_UPDATE_TEAM), CallBack_ProtoBuff_update_team_Remove);
+            SingletonMonoBehaviour<MessageCenter>.Instance.removeObserver(new eProtocalCommand(Modules.SOILDER_TEAM, (short)SoilderTeamDataPool.RES_UPDATE_TEAM), CallBack_ProtoBuff_update_team);
         }
 
         void CallBack_ProtoBuff_player_team_List(byte[] _msgData)
@@ -34,11 +34,10 @@ namespace game.team
                 SoilderTeamManager.GetInstance().ids[i++] = st.team_id;
             }
             SoilderTeamManager.GetInstance().refreshDatingTeam(0, 3);
-            gprotocol.CS_SCENE data = new gprotocol.CS_SCENE();
-            Singleton<ListenerManager>.Instance.PostEvent(eGameLogicEventType.SceneEnterDating, data);
+            Singleton<ListenerManager>.Instance.PostEvent(eGameLogicEventType.SceneEnterDating, new gprotocol.CS_SCENE());
         }
 
-        void CallBack_ProtoBuff_update_team_Remove(byte[] _msgData)
+        void CallBack_ProtoBuff_update_team(byte[] _msgData)
         {
             gprotocol.logic.SoilderTeam st = SocketManager.ProtoBuf_Deserialize<gprotocol.logic.SoilderTeam>(_msgData);
             SoilderTeamManager.GetInstance().soilderTeams[st.team_id] = st;
@@ -51,8 +50,7 @@ namespace game.team
                     break;
                 }
             }
-            int max = index + 1;
-            SoilderTeamManager.GetInstance().refreshDatingTeam(index, max);
+            SoilderTeamManager.GetInstance().refreshDatingTeam(index, index + 1);
         }
 
     }

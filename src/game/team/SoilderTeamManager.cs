@@ -45,8 +45,7 @@ namespace game.team
         public string[] getSoilderIds(int team_id)
         {
             SoilderTeam st = soilderTeams[team_id];
-            string[] teamInfos = st.soilderIds.Split(',');
-            return teamInfos;
+            return st.soilderIds.Split(',');
         }
 
         public int getTeamIndex(int team_id)
