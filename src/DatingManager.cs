@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using game.kapai;
 using game.player;
 using game.team;
 using gprotocol.logic;
@@ -52,19 +53,19 @@ public class DatingManager
         duiwuObj.transform.Find(dui3_anniu).gameObject.SetActive(true);
 
 
-        for (int index = 0; index < crazy_infos.Length; index++)
+        for (int index = 0; index < team_kapais.Length; index++)
 		{
 		    int teamId = index / 5 + 1;
 		    int teamIndex = index % 5 + 1;
-			if (crazy_infos[index] == null)
+			if (team_kapais[index] == null)
             {
                 continue;
             }
 
-		    Debug.LogFormat("DatingManager 实例化大厅队伍数据 createTeam teamId{0}, index{1}, kapai_id{2} ", teamId, teamIndex, crazy_infos[index].kapai_id);
-		    createSoilder(teamId, teamIndex, crazy_infos[index].kapai_id);
-		    createXunika(teamId, teamIndex, crazy_infos[index].kapai_id);
-		    hideSoilderReal(crazy_infos[index].kapai_id.ToString());
+		    Debug.LogFormat("DatingManager 实例化大厅队伍数据 createTeam teamId{0}, index{1}, kapai_id{2} ", teamId, teamIndex, team_kapais[index].kapai_id);
+		    createSoilder(teamId, teamIndex, team_kapais[index].kapai_id);
+		    createXunika(teamId, teamIndex, team_kapais[index].kapai_id);
+		    hideSoilderReal(team_kapais[index].kapai_id.ToString());
 
 
 		}
@@ -253,12 +254,12 @@ public class DatingManager
 		for (int offset = 0; offset < 5; offset++)
 		{
 			int index = 5 * (teamId - 1) + offset;
-		    CS_Kapai cs_kapai1 = crazy_infos[index];
-		    if (cs_kapai1 != null)
+		    CS_Kapai slotKapai = team_kapais[index];
+		    if (slotKapai != null)
 			{
-				int bzId = cs_kapai1.bingzhong;
-				CRAZY_INFO crazyInfoO = crazyInfos[bzId.ToString()];
-				if (crazyInfoO.shangxian > 0)
+				int bzId = slotKapai.bingzhong;
+				CRAZY_INFO slotCrazyInfo = crazyInfos[bzId.ToString()];
+				if (slotCrazyInfo.shangxian > 0)
 				{
 					if (!dic.ContainsKey(bzId))
 					{
@@ -297,23 +298,23 @@ public class DatingManager
 		//1) 将目标位置的士兵先 取出来
 
 		int targetIndex = 5 * (teamId - 1) + index;
-		CS_Kapai target = crazy_infos[targetIndex];
+		CS_Kapai target = team_kapais[targetIndex];
 		
 		for (int i = 0; i < 5; i++)
 		{
-			int i1 = 5 * (teamId - 1) + i;
-			if (crazy_infos[i1] != null)
+			int slotIndex = 5 * (teamId - 1) + i;
+			if (team_kapais[slotIndex] != null)
             {
-                if (crazy_infos[i1].kapai_id == source.kapai_id)
+                if (team_kapais[slotIndex].kapai_id == source.kapai_id)
                 {
                     //位置互换
-                    crazy_infos[i1] = target;
+                    team_kapais[slotIndex] = target;
                 }
             }
 		}
 
 		//2) 放置士兵到目标位置
-		crazy_infos[targetIndex] = source;
+		team_kapais[targetIndex] = source;
 
         refreshTeam(teamId);
 
@@ -325,7 +326,7 @@ public class DatingManager
 	{
 
 		int soilderIndex = 5 * (teamId - 1) + index;
-		crazy_infos[soilderIndex] = null;
+		team_kapais[soilderIndex] = null;
         refreshTeam(teamId);
         
 	}
@@ -338,7 +339,7 @@ public void refreshTeam(int teamId)
         float gongjinengliNumber = 0.0f;
         for (int i = starIndex; i <= endIndex; i++)
         {
-            CS_Kapai soilder = crazy_infos[i];
+            CS_Kapai soilder = team_kapais[i];
             if (soilder != null)
             {
                 var kapai_infos = Global.GetInstance().d_kapai_infos;
@@ -348,8 +349,8 @@ public void refreshTeam(int teamId)
             }
         }
 
-        GameObject test = GameObject.Find("eventManager");
-        PlayMakerFSM[] playMakerFsm = test.GetComponents<PlayMakerFSM>();
+        GameObject eventManager = GameObject.Find("eventManager");
+        PlayMakerFSM[] playMakerFsm = eventManager.GetComponents<PlayMakerFSM>();
         FsmVariables fsmVariables = playMakerFsm[0].FsmVariables;
         FsmString nv_shengming = (FsmString)fsmVariables.GetVariable("team_shengmingzhi");
         FsmString nv_gongji = (FsmString)fsmVariables.GetVariable("team_gongjizhi");
@@ -378,7 +379,7 @@ public void refreshTeam(int teamId)
 		int index = 0;
 		for (int i = starIndex; i <= endIndex; i++)
 		{
-			CS_Kapai kapai = crazy_infos[i];
+			CS_Kapai kapai = team_kapais[i];
 			infos[index++] = kapai;
 		}
 		return infos;
@@ -389,14 +390,14 @@ public void refreshTeam(int teamId)
 	 */
 	public CS_Kapai[] getTeamALl()
 	{
-		return crazy_infos;
+		return team_kapais;
 	}
 
     public int[] getTeamIdAndIndex(int id)
 	{
-		for (int i = 0; i < crazy_infos.Length; i++)
+		for (int i = 0; i < team_kapais.Length; i++)
 		{
-			if (crazy_infos[i] != null && crazy_infos[i].kapai_id == id)
+			if (team_kapais[i] != null && team_kapais[i].kapai_id == id)
 			{
 			    int teamId = i / 5 + 1;
 			    int index = i % 5 + 1;
@@ -406,7 +407,7 @@ public void refreshTeam(int teamId)
 		return null;
 	}
 
-	public CS_Kapai[] crazy_infos = new CS_Kapai[15];
+	public CS_Kapai[] team_kapais = new CS_Kapai[15];
     
 
     //刷新
@@ -435,8 +436,7 @@ public void refreshTeam(int teamId)
 
 	    //改变卡牌团队列表的信息
 	    Text text = cardTransform.Find("ditu/dengji_wenzi").GetComponent<Text>();
-	    var name = Global.GetInstance().getLocalInfo("LEVEL")+cs_kapai.s_dengji;
-	    text.text = name;
+	    text.text = Global.GetInstance().getLocalInfo("LEVEL")+cs_kapai.s_dengji;
     }
     //卡牌信息修改
     public void WhenCardChange(GameObject go)
@@ -461,8 +461,7 @@ public void refreshTeam(int teamId)
 
     public void Rankshow()
     {
-	    int ranks = PlayerManager.GetInstance().player.rank;
-	    if (ranks != -1)
+	    if (PlayerManager.GetInstance().player.rank != -1)
 	    {
 		    return;
 	    }
@@ -530,7 +529,7 @@ public void refreshTeam(int teamId)
 
 	    string path = "kapai";
 	    GameObject kapai =
-		    (GameObject) UnityEngine.Object.Instantiate(Resources.Load(path, typeof(GameObject)) as GameObject);
+		    UnityEngine.Object.Instantiate(Resources.Load(path, typeof(GameObject)) as GameObject);
 
 	    PlayMakerFSM[] playMakerFsms = kapai.GetComponents<PlayMakerFSM>();
 	    FsmVariables fsmVariables = playMakerFsms[0].FsmVariables;
@@ -544,8 +543,7 @@ public void refreshTeam(int teamId)
 	    Debug.Log("nv_configId" + nv_configId);
 	    ((FsmInt) nv_configId).Value = cs_kapai.bingzhong;
 
-	    NamedVariable nv_id = fsmVariables.GetVariable("id");
-	    ((FsmInt) nv_id).Value = cs_kapai.kapai_id;
+	    ((FsmInt) fsmVariables.GetVariable("id")).Value = cs_kapai.kapai_id;
 
 	    FsmObject nv_pingzhi_val = (FsmObject) fsmVariables.GetVariable("pingzhi_val");
 	    nv_pingzhi_val.Value = LoadResourcesUtils.GetInstance().loadAssetBundlesAsSpriteKpai(ConfigEnumManager.getConfigEnumManager(cs_kapai.pinzhi).val);
@@ -553,7 +551,7 @@ public void refreshTeam(int teamId)
 	    FsmObject nv_jiaosetu_val = (FsmObject) fsmVariables.GetVariable("jiaosetu_val");
 	    nv_jiaosetu_val.Value = LoadResourcesUtils.GetInstance().loadAssetBundlesAsSpriteJiaose(crazyInfo.yulantu);
 
-	    if ((int) cs_kapai.jiachengzhonglei == 2)
+	    if (cs_kapai.jiachengzhonglei == KapaiDataPool.ADDITION_HP)
 	    {
 		    GameObject game_shengming = kapai.transform.Find("ditu/jiacheng/tubiao").gameObject;
 		    if (game_shengming != null)
@@ -568,9 +566,9 @@ public void refreshTeam(int teamId)
 
 
 	    var nv_dengji_val = (FsmString) fsmVariables.GetVariable("dengji_val");
-	    FsmVariables fsmVariables2 = PlayMakerGlobals.Instance.Variables;
-	    FsmInt fd = (FsmInt) fsmVariables2.GetVariable("yuyan_kongzhi");
-	    if (fd.Value == 0)
+	    FsmVariables globalVariables = PlayMakerGlobals.Instance.Variables;
+	    FsmInt yuyan_value = (FsmInt) globalVariables.GetVariable("yuyan_kongzhi");
+	    if (yuyan_value.Value == 0)
 	    {
 		    nv_dengji_val.Value = " 等级 " + cs_kapai.s_dengji;
 	    }
@@ -584,11 +582,11 @@ public void refreshTeam(int teamId)
 	    kapai.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
 
 	    //部队中存在士兵，在卡牌列表中隐藏
-	    foreach (var crazy_info1 in crazy_infos)
+	    foreach (var teamKapai in team_kapais)
 	    {
-		    if (crazy_info1 != null)
+		    if (teamKapai != null)
 		    {
-			    if (cs_kapai.kapai_id == crazy_info1.kapai_id)
+			    if (cs_kapai.kapai_id == teamKapai.kapai_id)
 			    {
 				    kapai.SetActive(false);
 			    }
@@ -609,16 +607,13 @@ public void refreshTeam(int teamId)
     {
 	    GameObject go = GameObject.Find("dating_huabu/xinxi_UI");
 	    go.transform.Find("beijingkuang").gameObject.SetActive(true);
-	    PlayMakerFSM[] funsm = go.GetComponents<PlayMakerFSM>();
-	    PlayMakerFSM fsm = funsm[0];
-	    return fsm;
+	    return go.GetComponents<PlayMakerFSM>()[0];
     }
     
     private PlayMakerFSM[] getBiaojiaUIChushihua()
     {
 	    GameObject go = GameObject.Find("dating_huabu/biaojia_UI");
-	    PlayMakerFSM[] funsm = go.GetComponents<PlayMakerFSM>();
-	    return funsm;
+	    return go.GetComponents<PlayMakerFSM>();
     }
 
     /**
@@ -635,51 +630,51 @@ public void refreshTeam(int teamId)
 	    Debug.LogWarning("setXinxiUI id:"+id);
 	    var bingzhongTable = Global.GetInstance().d_crazy_infos;
 	    var kapaiTable = Global.GetInstance().d_kapai_infos;
-	    CS_Kapai crazy_info = kapaiTable[id.ToString()];
+	    CS_Kapai cs_kapai = kapaiTable[id.ToString()];
 
-	    CRAZY_INFO ci = bingzhongTable[crazy_info.bingzhong.ToString()];
+	    CRAZY_INFO ci = bingzhongTable[cs_kapai.bingzhong.ToString()];
 
 	    PlayMakerFSM fsm = getXinxiUIChushihua();
 
 	    //设置 名称 等级
 	    FsmVariables fsmVariables = fsm.FsmVariables;
 	    FsmString fs = (FsmString) fsmVariables.GetVariable("mingzi_dengji_val");
-	    FsmVariables fsmVariables2 = PlayMakerGlobals.Instance.Variables;
-	    FsmInt fd = (FsmInt) fsmVariables2.GetVariable("yuyan_kongzhi");
-	    if (fd.Value == 0)
+	    FsmVariables globalVariables = PlayMakerGlobals.Instance.Variables;
+	    FsmInt yuyan_value = (FsmInt) globalVariables.GetVariable("yuyan_kongzhi");
+	    if (yuyan_value.Value == 0)
 	    {
-		    fs.Value = ci.n_mingzi_zhcn +" - 等级 "+crazy_info.s_dengji;
+		    fs.Value = ci.n_mingzi_zhcn +" - 等级 "+cs_kapai.s_dengji;
 	    }
 	    else
 	    {
-		    fs.Value = ci.n_mingzi_usen +" - Level "+crazy_info.s_dengji;
+		    fs.Value = ci.n_mingzi_usen +" - Level "+cs_kapai.s_dengji;
 	    }
 	    
 	    //设置等级
-	    FsmInt level = (FsmInt) fsmVariables2.GetVariable("level_cur");
-	    level.Value = crazy_info.s_dengji;
+	    FsmInt level = (FsmInt) globalVariables.GetVariable("level_cur");
+	    level.Value = cs_kapai.s_dengji;
 	    
 	    //设置等级上限
-	    FsmInt level_max = (FsmInt) fsmVariables2.GetVariable("level_max");
-	    level_max.Value = crazy_info.xingji*10;
+	    FsmInt level_max = (FsmInt) globalVariables.GetVariable("level_max");
+	    level_max.Value = cs_kapai.xingji*10;
 
 	    //星级
 	    FsmInt fsm_xingji_val = (FsmInt) fsmVariables.GetVariable("xingji_val");
-	    fsm_xingji_val.Value = crazy_info.xingji;
+	    fsm_xingji_val.Value = cs_kapai.xingji;
 
 	    //生命
 	    FsmString fsm_shengming_val = (FsmString) fsmVariables.GetVariable("shengming_val");
-	    fsm_shengming_val.Value = crazy_info.shengming + "";
+	    fsm_shengming_val.Value = cs_kapai.shengming + "";
 
 	    //攻击力
 	    FsmString fsm_gongjili_val = (FsmString) fsmVariables.GetVariable("gongjili_val");
-	    fsm_gongjili_val.Value = crazy_info.gongji + "";
+	    fsm_gongjili_val.Value = cs_kapai.gongji + "";
 
 	    FsmObject fsm_tubiao_xia = (FsmObject) fsmVariables.GetVariable("tubiao_xia");
-	    if (crazy_info.bingzhong == 1013)
+	    if (cs_kapai.bingzhong == ConfigEnumManager.Soilder_mushi.id)
 	    {
 		    fsm_tubiao_xia.Value =  LoadResourcesUtils.GetInstance().loadAssetBundlesAsSpriteTubiao("huifumofa_64");
-		    fsm_gongjili_val.Value = crazy_info.zhiliao + "";
+		    fsm_gongjili_val.Value = cs_kapai.zhiliao + "";
 	    }else
 	    {
 		    fsm_tubiao_xia.Value =  LoadResourcesUtils.GetInstance().loadAssetBundlesAsSpriteTubiao("gongjili_64");
@@ -687,35 +682,35 @@ public void refreshTeam(int teamId)
 
 	    //加成信息
 	    FsmObject fsm_jiachengtu_val = (FsmObject) fsmVariables.GetVariable("jiachengtu_val");
-	    if (1 == crazy_info.jiachengzhonglei)
+	    if (KapaiDataPool.ADDITION_ATTACK == cs_kapai.jiachengzhonglei)
 	    {
 		    //攻击力
 		    fsm_jiachengtu_val.Value = LoadResourcesUtils.GetInstance().loadAssetBundlesAsSpriteTubiao("gongjili_64");
 	    }
-	    else if (2 == crazy_info.jiachengzhonglei)
+	    else if (KapaiDataPool.ADDITION_HP == cs_kapai.jiachengzhonglei)
 	    {
 		    //生命
 		    fsm_jiachengtu_val.Value = LoadResourcesUtils.GetInstance().loadAssetBundlesAsSpriteTubiao("shengming_64");
 	    }
 
 	    FsmString fsm_jiacheng_val = (FsmString) fsmVariables.GetVariable("jiacheng_val");
-	    fsm_jiacheng_val.Value = "+"+(int) System.Math.Round(crazy_info.jiachengbi * 100f)+"%";
+	    fsm_jiacheng_val.Value = "+"+(int) System.Math.Round(cs_kapai.jiachengbi * 100f)+"%";
 
 	    //界面 角色图
-	    FsmObject pingzhi_val = (FsmObject) fsmVariables.GetVariable("jiaosetu_val");
-	    pingzhi_val.Value = LoadResourcesUtils.GetInstance().loadAssetBundlesAsSpriteJiaose(ci.yulantu);
+	    FsmObject fsm_jiaosetu_val = (FsmObject) fsmVariables.GetVariable("jiaosetu_val");
+	    fsm_jiaosetu_val.Value = LoadResourcesUtils.GetInstance().loadAssetBundlesAsSpriteJiaose(ci.yulantu);
 
 	    //品质
 	    FsmObject fsm_pingzhi_val = (FsmObject) fsmVariables.GetVariable("pingzhi_val");
-	    fsm_pingzhi_val.Value = LoadResourcesUtils.GetInstance().loadAssetBundlesAsSpriteKpai(ConfigEnumManager.getConfigEnumManager(crazy_info.pinzhi).val);
+	    fsm_pingzhi_val.Value = LoadResourcesUtils.GetInstance().loadAssetBundlesAsSpriteKpai(ConfigEnumManager.getConfigEnumManager(cs_kapai.pinzhi).val);
 
 	    FsmFloat jingyanzhiAdd = (FsmFloat) fsmVariables.GetVariable("jingyanzhiAdd");
 	    jingyanzhiAdd.Value = 0;
 	    FsmFloat jingyanzhiCur = (FsmFloat) fsmVariables.GetVariable("jingyanzhiCur");
-	    Debug.Log("crazy_info.jingyan:"+crazy_info.jingyan+"; getJinyanSum:"+getJinyanSum(crazy_info.s_dengji));
-	    int jingyanCur = (int) SoilderManager.getCurJinyanByLv(crazy_info.s_dengji);
-	    float beforeSum = SoilderManager.getSumJinyanByLv(crazy_info.s_dengji - 1);
-	    jingyanzhiCur.Value = (crazy_info.jingyan-beforeSum)/jingyanCur*100;
+	    Debug.Log("crazy_info.jingyan:"+cs_kapai.jingyan+"; getJinyanSum:"+getJinyanSum(cs_kapai.s_dengji));
+	    int jingyanCur = (int) SoilderManager.getCurJinyanByLv(cs_kapai.s_dengji);
+	    float beforeSum = SoilderManager.getSumJinyanByLv(cs_kapai.s_dengji - 1);
+	    jingyanzhiCur.Value = (cs_kapai.jingyan-beforeSum)/jingyanCur*100;
 	    
 	    fsm.SetState("init_xingji");
     }
@@ -736,10 +731,10 @@ public void refreshTeam(int teamId)
 	    {
 		    return;
 	    }
-	    GameObject tw = UnityEngine.Object.Instantiate(go);
-	    tw.transform.parent = dating_xinxi.transform;
-	    tw.transform.localScale = new Vector3(1,1,1);
-	    tw.transform.localPosition = new Vector3(0,0,0);
+	    GameObject texiao = UnityEngine.Object.Instantiate(go);
+	    texiao.transform.parent = dating_xinxi.transform;
+	    texiao.transform.localScale = new Vector3(1,1,1);
+	    texiao.transform.localPosition = new Vector3(0,0,0);
     }
     
     
@@ -752,30 +747,30 @@ public void refreshTeam(int teamId)
 	    FsmVariables fsmVariables = fsm.FsmVariables;
 
 	    var kapaiTable = Global.GetInstance().d_kapai_infos;
-	    CS_Kapai crazy_info = kapaiTable[soilderId_for_xuanzhong.ToString()];
+	    CS_Kapai cs_kapai = kapaiTable[soilderId_for_xuanzhong.ToString()];
 
 	    CS_Kapai kapai_ronghe = kapaiTable[soilderId_for_ronghe.ToString()];
 
 	    var bingzhongTable = Global.GetInstance().d_crazy_infos;
 
-	    CRAZY_INFO ci = bingzhongTable[crazy_info.bingzhong.ToString()];
+	    CRAZY_INFO ci = bingzhongTable[cs_kapai.bingzhong.ToString()];
 
-	    int add_jingyan = getPeiyangJingyan(compareBingzhong(crazy_info, kapai_ronghe),
-		    getPeiyangJizhunJingyan(kapai_ronghe), crazy_info);
+	    int add_jingyan = getPeiyangJingyan(compareBingzhong(cs_kapai, kapai_ronghe),
+		    getPeiyangJizhunJingyan(kapai_ronghe), cs_kapai);
 
 
 	    FsmFloat fsm_jingyanzhiAdd = (FsmFloat) fsmVariables.GetVariable("jingyanzhiAdd");
 
-	    int jingyan = crazy_info.jingyan+add_jingyan;
-	    int[] re = SoilderManager.getSumAndLvByJinyan(crazy_info.jingyan+add_jingyan,crazy_info.xingji);		
+	    int jingyan = cs_kapai.jingyan+add_jingyan;
+	    int[] re = SoilderManager.getSumAndLvByJinyan(cs_kapai.jingyan+add_jingyan,cs_kapai.xingji);		
 	    int jingyanCur = (int) SoilderManager.getCurJinyanByLv(re[0]);
 	    float beforeSum = SoilderManager.getSumJinyanByLv(re[0] - 1);
 	    fsm_jingyanzhiAdd.Value = (re[2]-beforeSum)/jingyanCur*100;
 
 	    FsmString fs = (FsmString) fsmVariables.GetVariable("mingzi_dengji_val");
-	    FsmVariables fsmVariables2 = PlayMakerGlobals.Instance.Variables;
-	    FsmInt fd = (FsmInt) fsmVariables2.GetVariable("yuyan_kongzhi");
-	    if (fd.Value == 0)
+	    FsmVariables globalVariables = PlayMakerGlobals.Instance.Variables;
+	    FsmInt yuyan_value = (FsmInt) globalVariables.GetVariable("yuyan_kongzhi");
+	    if (yuyan_value.Value == 0)
 	    {
 		    fs.Value = ci.n_mingzi_zhcn +  " - 等级 " + re[0];
 	    }
@@ -785,23 +780,23 @@ public void refreshTeam(int teamId)
 	    }
 
 	    //升级时当前经验条清零
-	    if (re[0] > crazy_info.s_dengji)
+	    if (re[0] > cs_kapai.s_dengji)
 	    {
 		    FsmFloat fsm_jingyanzhiCur = (FsmFloat) fsmVariables.GetVariable("jingyanzhiCur");
 		    fsm_jingyanzhiCur.Value = 0;
 	    }
 
-	    int[] go = SoilderManager.setSoilder(crazy_info,re[0],false);
+	    int[] shengming_gongji_zhiliao = SoilderManager.setSoilder(cs_kapai,re[0],false);
 	    FsmString fsm_shengming_val = (FsmString) fsmVariables.GetVariable("shengming_val");
-	    fsm_shengming_val.Value = go[0] + "";
+	    fsm_shengming_val.Value = shengming_gongji_zhiliao[0] + "";
 
 	    FsmString fsm_gongjili_val = (FsmString) fsmVariables.GetVariable("gongjili_val");
-	    fsm_gongjili_val.Value = go[1] + "";
+	    fsm_gongjili_val.Value = shengming_gongji_zhiliao[1] + "";
 
 	    //补充数据
-	    if(crazy_info.bingzhong==1013)
+	    if(cs_kapai.bingzhong==ConfigEnumManager.Soilder_mushi.id)
 	    {
-		    fsm_gongjili_val.Value = go[2] + "";
+		    fsm_gongjili_val.Value = shengming_gongji_zhiliao[2] + "";
 	    }
 
 
@@ -817,28 +812,28 @@ public void refreshTeam(int teamId)
 	    FsmVariables fsmVariables = fsm.FsmVariables;
 
 	    var kapai_infos = Global.GetInstance().d_kapai_infos;
-	    CS_Kapai crazy_info = kapai_infos[soilderId_for_xuanzhong.ToString()];
+	    CS_Kapai cs_kapai = kapai_infos[soilderId_for_xuanzhong.ToString()];
 
 	    CS_Kapai kapai_ronghe = kapai_infos[soilderId_for_ronghe.ToString()];
 
 
 	    var d_crazy_infos = Global.GetInstance().d_crazy_infos;
-	    CRAZY_INFO ci = d_crazy_infos[crazy_info.bingzhong.ToString()];
+	    CRAZY_INFO ci = d_crazy_infos[cs_kapai.bingzhong.ToString()];
 
-	    int add_jingyan = getPeiyangJingyan(compareBingzhong(crazy_info, kapai_ronghe),
-		    getPeiyangJizhunJingyan(kapai_ronghe), crazy_info);
-	    FsmFloat fsm_jingyanzhiAdd = (FsmFloat) fsmVariables.GetVariable("jingyanzhiCur");
+	    int add_jingyan = getPeiyangJingyan(compareBingzhong(cs_kapai, kapai_ronghe),
+		    getPeiyangJizhunJingyan(kapai_ronghe), cs_kapai);
+	    FsmFloat fsm_jingyanzhiCur = (FsmFloat) fsmVariables.GetVariable("jingyanzhiCur");
 
-	    int jingyan = crazy_info.jingyan+add_jingyan;
-	    int[] re = SoilderManager.getSumAndLvByJinyan(crazy_info.jingyan+add_jingyan,crazy_info.xingji);		
+	    int jingyan = cs_kapai.jingyan+add_jingyan;
+	    int[] re = SoilderManager.getSumAndLvByJinyan(cs_kapai.jingyan+add_jingyan,cs_kapai.xingji);		
 	    int jingyanCur = (int) SoilderManager.getCurJinyanByLv(re[0]);
 	    float beforeSum = SoilderManager.getSumJinyanByLv(re[0] - 1);
-	    fsm_jingyanzhiAdd.Value = (re[2]-beforeSum)/jingyanCur*100;
+	    fsm_jingyanzhiCur.Value = (re[2]-beforeSum)/jingyanCur*100;
 
 	    FsmString fs = (FsmString) fsmVariables.GetVariable("mingzi_dengji_val");
-	    FsmVariables fsmVariables2 = PlayMakerGlobals.Instance.Variables;
-	    FsmInt fd = (FsmInt) fsmVariables2.GetVariable("yuyan_kongzhi");
-	    if (fd.Value == 0)
+	    FsmVariables globalVariables = PlayMakerGlobals.Instance.Variables;
+	    FsmInt yuyan_value = (FsmInt) globalVariables.GetVariable("yuyan_kongzhi");
+	    if (yuyan_value.Value == 0)
 	    {
 		    fs.Value = ci.n_mingzi_zhcn +  " - 等级 " + re[0];
 	    }
@@ -848,34 +843,34 @@ public void refreshTeam(int teamId)
 	    }
 	    
 	    //开始设置玩家数据
-	    int[] go = SoilderManager.setSoilder(crazy_info,re[0],true);
+	    int[] shengming_gongji_zhiliao = SoilderManager.setSoilder(cs_kapai,re[0],true);
 	    FsmString fsm_shengming_val = (FsmString) fsmVariables.GetVariable("shengming_val");
-	    fsm_shengming_val.Value = go[0] + "";
+	    fsm_shengming_val.Value = shengming_gongji_zhiliao[0] + "";
 
 	    FsmString fsm_gongjili_val = (FsmString) fsmVariables.GetVariable("gongjili_val");
-	    fsm_gongjili_val.Value = go[1] + "";
+	    fsm_gongjili_val.Value = shengming_gongji_zhiliao[1] + "";
 
 	    //补充数据
-	    if(crazy_info.bingzhong==1013)
+	    if(cs_kapai.bingzhong==ConfigEnumManager.Soilder_mushi.id)
 	    {
-		    fsm_gongjili_val.Value = go[2] + "";
+		    fsm_gongjili_val.Value = shengming_gongji_zhiliao[2] + "";
 	    }
 
 
-	    setTexiao(crazy_info.s_dengji, re[0]);
-	    crazy_info.s_dengji = re[0];
-	    crazy_info.jingyan = re[2];
+	    setTexiao(cs_kapai.s_dengji, re[0]);
+	    cs_kapai.s_dengji = re[0];
+	    cs_kapai.jingyan = re[2];
 	    
 	    fsm.SetState("init_jingyan");
 	    
-	    GetInstance().WhenCardChange(crazy_info);
+	    GetInstance().WhenCardChange(cs_kapai);
 	    GetInstance().refreshTeam(_teamID);
 	    
-	    FsmInt tw_lv = (FsmInt) fsmVariables2.GetVariable("level_cur");
-	    tw_lv.Value = crazy_info.s_dengji;
+	    FsmInt level = (FsmInt) globalVariables.GetVariable("level_cur");
+	    level.Value = cs_kapai.s_dengji;
 	    
 	    //发送卡牌更新完毕消息
-	    Singleton<ListenerManager>.Instance.PostEvent(eGameLogicEventType.KapaiUpdateInfo, new int[] { crazy_info.kapai_id ,kapai_ronghe.kapai_id});
+	    Singleton<ListenerManager>.Instance.PostEvent(eGameLogicEventType.KapaiUpdateInfo, new int[] { cs_kapai.kapai_id ,kapai_ronghe.kapai_id});
     }
     
     
@@ -892,12 +887,12 @@ public void refreshTeam(int teamId)
 	    {
 		    return;
 	    }
-	    CS_Kapai crazy_info = kapai_infos[soilderId_for_xuanzhong.ToString()];
+	    CS_Kapai cs_kapai = kapai_infos[soilderId_for_xuanzhong.ToString()];
 
 
 	    Dictionary<string, CRAZY_INFO> crazy_infos = Global.GetInstance().d_crazy_infos;
 
-	    CRAZY_INFO ci = crazy_infos[crazy_info.bingzhong.ToString()];
+	    CRAZY_INFO ci = crazy_infos[cs_kapai.bingzhong.ToString()];
 
 
 	    if (!kapai_infos.ContainsKey(soilderId_for_ronghe.ToString()))
@@ -908,33 +903,33 @@ public void refreshTeam(int teamId)
 
 
 	    FsmString fs = (FsmString) fsmVariables.GetVariable("mingzi_dengji_val");
-	    FsmVariables fsmVariables2 = PlayMakerGlobals.Instance.Variables;
-	    FsmInt fd = (FsmInt) fsmVariables2.GetVariable("yuyan_kongzhi");
-	    if (fd.Value == 0)
+	    FsmVariables globalVariables = PlayMakerGlobals.Instance.Variables;
+	    FsmInt yuyan_value = (FsmInt) globalVariables.GetVariable("yuyan_kongzhi");
+	    if (yuyan_value.Value == 0)
 	    {
-		    fs.Value = ci.n_mingzi_zhcn + " - 等级 " + crazy_info.s_dengji;
+		    fs.Value = ci.n_mingzi_zhcn + " - 等级 " + cs_kapai.s_dengji;
 	    }
 	    else
 	    {
-		    fs.Value = ci.n_mingzi_usen + " - Level " + crazy_info.s_dengji;
+		    fs.Value = ci.n_mingzi_usen + " - Level " + cs_kapai.s_dengji;
 	    }
 	    
 	    //获取经验，只是显示，不做任何修改(显示进度条)
-	    int jingyanCur = (int) SoilderManager.getCurJinyanByLv(crazy_info.s_dengji);
-	    float beforeSum = SoilderManager.getSumJinyanByLv(crazy_info.s_dengji - 1);
+	    int jingyanCur = (int) SoilderManager.getCurJinyanByLv(cs_kapai.s_dengji);
+	    float beforeSum = SoilderManager.getSumJinyanByLv(cs_kapai.s_dengji - 1);
 
 	    FsmFloat fsm_jingyanzhiAdd = (FsmFloat) fsmVariables.GetVariable("jingyanzhiAdd");
-	    fsm_jingyanzhiAdd.Value = 0/ crazy_info.jingyan_shangxian / 10f;
+	    fsm_jingyanzhiAdd.Value = 0/ cs_kapai.jingyan_shangxian / 10f;
 	    FsmFloat jingyanzhiCur = (FsmFloat) fsmVariables.GetVariable("jingyanzhiCur");
-	    jingyanzhiCur.Value = (crazy_info.jingyan-beforeSum)/jingyanCur*100;
+	    jingyanzhiCur.Value = (cs_kapai.jingyan-beforeSum)/jingyanCur*100;
 
-	    int[] re = SoilderManager.setSoilder(crazy_info,crazy_info.s_dengji, false);
+	    int[] re = SoilderManager.setSoilder(cs_kapai,cs_kapai.s_dengji, false);
 	    FsmString fsm_shengming_val = (FsmString) fsmVariables.GetVariable("shengming_val");
 	    fsm_shengming_val.Value = re[0] + "";
 
 	    FsmString fsm_gongjili_val = (FsmString) fsmVariables.GetVariable("gongjili_val");
 	    fsm_gongjili_val.Value = re[1] + "";
-	    if(crazy_info.bingzhong==1013)
+	    if(cs_kapai.bingzhong==ConfigEnumManager.Soilder_mushi.id)
 	    {
 		    fsm_gongjili_val.Value = re[2] + "";
 	    }
@@ -951,15 +946,15 @@ public void refreshTeam(int teamId)
 	    CS_Kapai kapai_ronghe = kapaiInfos[soilderId_for_ronghe.ToString()];
 
 	    int overall = getPeiyangGold(getPeiyangJizhunJingyan(kapai_ronghe));
-	    FsmVariables fsmVariables = PlayMakerGlobals.Instance.Variables;
-	    FsmInt nv_overall = (FsmInt) fsmVariables.GetVariable("gold_ronghe_overall");
+	    FsmVariables globalVariables = PlayMakerGlobals.Instance.Variables;
+	    FsmInt nv_overall = (FsmInt) globalVariables.GetVariable("gold_ronghe_overall");
 	    nv_overall.Value = overall;
 
 	    PlayMakerFSM[] fsms = getBiaojiaUIChushihua();
 	    foreach (PlayMakerFSM fsm in fsms)
 	    {
-		    FsmVariables fsmVariables2 = fsm.FsmVariables;
-		    FsmString fs_gold = (FsmString) fsmVariables2.GetVariable("gold");
+		    FsmVariables fsmVariables = fsm.FsmVariables;
+		    FsmString fs_gold = (FsmString) fsmVariables.GetVariable("gold");
 		    fs_gold.Value = overall + "";
 	    }
     }
@@ -968,11 +963,11 @@ public void refreshTeam(int teamId)
     
     
     //单位培养基准经验
-    public float getPeiyangJizhunJingyan(CS_Kapai crazy_info)
+    public float getPeiyangJizhunJingyan(CS_Kapai cs_kapai)
     {
-	    float jin = crazy_info.jingyan * 0.2f + (float) System.Math.Pow(crazy_info.xingji,2)*crazy_info.s_dengji*2+(float) 60;
-	    jin = jin * (1 + (float) System.Math.Pow((float) crazy_info.jiachengbi, 1.25));
-	    Debug.Log("单位经验" + crazy_info.jingyan + ";获得单位培养基准经验 ：" + jin);
+	    float jin = cs_kapai.jingyan * 0.2f + (float) System.Math.Pow(cs_kapai.xingji,2)*cs_kapai.s_dengji*2+(float) 60;
+	    jin = jin * (1 + (float) System.Math.Pow(cs_kapai.jiachengbi, 1.25));
+	    Debug.Log("单位经验" + cs_kapai.jingyan + ";获得单位培养基准经验 ：" + jin);
 	    return jin;
     }
 
@@ -1002,17 +997,17 @@ public void refreshTeam(int teamId)
 	* 单位培养获得的经验
 	*      (当前等级所需经验 * 0.02 + 基准值)，不同大类时 * 0.7
 	 */
-    private int getPeiyangJingyan(bool flag, float jizhun_jingyan, CS_Kapai cs_kapai)
+    private int getPeiyangJingyan(bool sameDalei, float jizhun_jingyan, CS_Kapai cs_kapai)
     {
 	    float jy = 0f;
-	    float xxx = (float)SoilderManager.getCurJinyanByLv(cs_kapai.s_dengji);
-	    if (flag)
+	    float jingyanCur = (float)SoilderManager.getCurJinyanByLv(cs_kapai.s_dengji);
+	    if (sameDalei)
 	    {
-		    jy = xxx * 0.02f + jizhun_jingyan;
+		    jy = jingyanCur * 0.02f + jizhun_jingyan;
 	    }
 	    else
 	    {
-		    jy = (xxx * 0.02f + jizhun_jingyan) * 0.7f;
+		    jy = (jingyanCur * 0.02f + jizhun_jingyan) * 0.7f;
 	    }
 
 	    Debug.Log("获得培养经验:" + jy);
@@ -1043,17 +1038,16 @@ public void refreshTeam(int teamId)
     public void DestroyKapai(string name)
     {
 	    GameObject content = GameObject.Find("dating_huabu/jiaoselan_UI/Viewport/Content");
-	    Transform trans_pet_child1 = content.transform.Find(name);
-	    if (trans_pet_child1 == null)
+	    Transform trans_dating_ka = content.transform.Find(name);
+	    if (trans_dating_ka == null)
 	    {
 		    return;
 	    }
-	    GameObject dating_ka_child1 = trans_pet_child1.gameObject;
-	    UnityEngine.Object.DestroyImmediate(dating_ka_child1, true);
+	    UnityEngine.Object.DestroyImmediate(trans_dating_ka.gameObject, true);
 
 
-	    GameObject game = GameObject.Find("dating_huabu");
-	    Transform dateing_xunika = game.transform.Find("xunika");
+	    GameObject dating_huabu = GameObject.Find("dating_huabu");
+	    Transform dateing_xunika = dating_huabu.transform.Find("xunika");
 	    if (dateing_xunika != null)
 	    {
 		    UnityEngine.Object.DestroyImmediate(dateing_xunika.gameObject, true);
@@ -1092,13 +1086,13 @@ public void refreshTeam(int teamId)
 	    GameObject gameObject = GameObject.Find(postion);
 
 	    GameObject content = GameObject.Find("dating_huabu/jiaoselan_UI/Viewport/Content");
-	    Transform trans_pet_child1 = content.transform.Find(soilderId.ToString());
-	    if (trans_pet_child1 == null)
+	    Transform trans_dating_ka = content.transform.Find(soilderId.ToString());
+	    if (trans_dating_ka == null)
 	    {
 		    return;
 	    }
 
-	    GameObject dating_ka_child1 = trans_pet_child1.gameObject;
+	    GameObject dating_ka_child1 = trans_dating_ka.gameObject;
 	    GameObject paidui_dating_ka_child1 = UnityEngine.Object.Instantiate(dating_ka_child1);
 	    paidui_dating_ka_child1.name = "xunika";
 	    paidui_dating_ka_child1.transform.parent = gameObject.transform;
@@ -1116,8 +1110,8 @@ public void refreshTeam(int teamId)
 		    {
 			    if (playMakerFsm.FsmName == "xuanzhong")
 			    {
-				    FsmVariables fd = playMakerFsm.FsmVariables;
-				    FsmGameObject fgo = fd.GetFsmGameObject("from_pos");
+				    FsmVariables fsmVariables = playMakerFsm.FsmVariables;
+				    FsmGameObject fgo = fsmVariables.GetFsmGameObject("from_pos");
 				    if (fgo != null)
 				    {
 					    fgo.Value = gameObject;
@@ -1174,14 +1168,14 @@ public void refreshTeam(int teamId)
 
 
 	    //销毁当前生成的虚拟
-	    GameObject game = GameObject.Find("dating_huabu");
-	    Transform dateing_xunika = game.transform.Find("xunika");
+	    GameObject dating_huabu = GameObject.Find("dating_huabu");
+	    Transform dateing_xunika = dating_huabu.transform.Find("xunika");
 	    if (dateing_xunika != null)
 	    {
 		    UnityEngine.Object.DestroyImmediate(dateing_xunika.gameObject, true);
 	    }
 
-	    Transform dateing_xunika2 = game.transform.Find("xunika2");
+	    Transform dateing_xunika2 = dating_huabu.transform.Find("xunika2");
 	    if (dateing_xunika2 != null)
 	    {
 		    UnityEngine.Object.DestroyImmediate(dateing_xunika2.gameObject, true);
@@ -1216,13 +1210,13 @@ public void refreshTeam(int teamId)
     public void hideSoilderReal(string id)
     {
 	    GameObject content = GameObject.Find("dating_huabu/jiaoselan_UI/Viewport/Content");
-	    Transform trans_pet_child1 = content.transform.Find(id);
-	    if (trans_pet_child1 == null)
+	    Transform trans_dating_ka = content.transform.Find(id);
+	    if (trans_dating_ka == null)
 	    {
 		    return;
 	    }
 
-	    GameObject dating_ka_child1 = trans_pet_child1.gameObject;
+	    GameObject dating_ka_child1 = trans_dating_ka.gameObject;
 
 	    PlayMakerFSM[] playMakerFsms = dating_ka_child1.GetComponents<PlayMakerFSM>();
 	    foreach (PlayMakerFSM playMakerFsm in playMakerFsms)
@@ -1251,11 +1245,11 @@ public void refreshTeam(int teamId)
 		    {
 			    if (playMakerFsm.FsmName == "anniukongzhi")
 			    {
-				    FsmVariables fd = playMakerFsm.FsmVariables;
-				    FsmBool fs = (FsmBool) fd.GetVariable("isXuanzhong");
+				    FsmVariables fsmVariables = playMakerFsm.FsmVariables;
+				    FsmBool fs = (FsmBool) fsmVariables.GetVariable("isXuanzhong");
 				    if (!fs.Value)
 				    {
-					    FsmInt fi = (FsmInt) fd.GetVariable("dalei");
+					    FsmInt fi = (FsmInt) fsmVariables.GetVariable("dalei");
 					    shaixuankapai2(fi.Value);
 					    break;
 				    }
@@ -1283,19 +1277,19 @@ public void refreshTeam(int teamId)
 		    CS_Kapai item = kapaiTables[key];
 
 
-		    Transform trans_pet_child1 = content.transform.Find(item.kapai_id.ToString());
-		    if (trans_pet_child1 == null)
+		    Transform trans_dating_ka = content.transform.Find(item.kapai_id.ToString());
+		    if (trans_dating_ka == null)
 		    {
 			    continue;
 		    }
 
-		    GameObject dating_ka_child1 = trans_pet_child1.gameObject;
+		    GameObject dating_ka_child1 = trans_dating_ka.gameObject;
 
 
 		    if (dalei == 0)
 		    {
-			    bool flag = false;
-			    foreach (CS_Kapai kapai in crazy_infos)
+			    bool inTeam = false;
+			    foreach (CS_Kapai kapai in team_kapais)
 			    {
 				    if (kapai == null)
 				    {
@@ -1304,12 +1298,12 @@ public void refreshTeam(int teamId)
 
 				    if (int.Parse(dating_ka_child1.name) == kapai.kapai_id) //如果已经招募，刷新的时候隐藏，不去招募
 				    {
-					    flag = true;
+					    inTeam = true;
 					    break;
 				    }
 			    }
 
-			    if (!flag)
+			    if (!inTeam)
 			    {
 				    dating_ka_child1.SetActive(true);
 			    }
@@ -1318,8 +1312,8 @@ public void refreshTeam(int teamId)
 		    {
 			    if (item.dalei == dalei)
 			    {
-				    bool flag = false;
-				    foreach (CS_Kapai kapai in crazy_infos)
+				    bool inTeam = false;
+				    foreach (CS_Kapai kapai in team_kapais)
 				    {
 					    if (kapai == null)
 					    {
@@ -1328,12 +1322,12 @@ public void refreshTeam(int teamId)
 
 					    if (int.Parse(dating_ka_child1.name) == kapai.kapai_id) //如果已经招募，刷新的时候隐藏，不去招募
 					    {
-						    flag = true;
+						    inTeam = true;
 						    break;
 					    }
 				    }
 
-				    if (!flag)
+				    if (!inTeam)
 				    {
 					    dating_ka_child1.SetActive(true);
 				    }
@@ -1355,8 +1349,8 @@ public void refreshTeam(int teamId)
 	 */
     public void jieguguanbi()
     {
-	    GameObject dating = GameObject.Find("jiegu_anniu");
-	    PlayMakerFSM[] playMakerFsms = dating.GetComponents<PlayMakerFSM>();
+	    GameObject jiegu_anniu = GameObject.Find("jiegu_anniu");
+	    PlayMakerFSM[] playMakerFsms = jiegu_anniu.GetComponents<PlayMakerFSM>();
 	    foreach (PlayMakerFSM playMakerFsm in playMakerFsms)
 	    {
 		    if (playMakerFsm.FsmName.Equals("jiegu_kaiqi"))
@@ -1372,8 +1366,8 @@ public void refreshTeam(int teamId)
     public void resetZhandou()
     {
 	    GameObject daz = GameObject.Find("zhandou_anniu");
-	    PlayMakerFSM[] playMakerFsms1 = daz.GetComponents<PlayMakerFSM>();
-	    foreach (PlayMakerFSM playMakerFsm in playMakerFsms1)
+	    PlayMakerFSM[] playMakerFsms = daz.GetComponents<PlayMakerFSM>();
+	    foreach (PlayMakerFSM playMakerFsm in playMakerFsms)
 	    {
 		    if (playMakerFsm.FsmName.Equals("kaizhan_anniu"))
 		    {

@@ -176,7 +176,7 @@ public class LobbyTests
     static GameObject Card(int id) => Content().Find(id.ToString())?.gameObject;
     static Transform Slot(int team, int index) => GameObject.Find("duiwu").transform.Find("duiwu_" + team + "/danwei" + index);
     static Dictionary<string, CS_Kapai> Cards => Global.GetInstance().d_kapai_infos;
-    static CS_Kapai[] Slots => DatingManager.GetInstance().crazy_infos;
+    static CS_Kapai[] Slots => DatingManager.GetInstance().team_kapais;
     static Account Account(GameRun run) => run.Server.GetAccount(Global.GetInstance().player_id);
 
     /// <summary>The text of the last popup made from prefab under parent, or null.</summary>
@@ -392,7 +392,7 @@ public class LobbyTests
         for (int n = 0; n < limit; n++)
         {
             Assert.True(manager.isAllowIn(card, 2));
-            manager.crazy_infos[5 + n] = new CS_Kapai { kapai_id = n + 1, bingzhong = unitType };
+            manager.team_kapais[5 + n] = new CS_Kapai { kapai_id = n + 1, bingzhong = unitType };
         }
         Assert.False(manager.isAllowIn(card, 2));
         Assert.True(manager.isAllowIn(card, 1));

@@ -87,7 +87,7 @@ namespace game.team
                             if (Global.GetInstance().d_kapai_infos.ContainsKey(kaiCardId))
                             {
                                 gprotocol.logic.CS_Kapai kapai = Global.GetInstance().d_kapai_infos[kaiCardId];
-                                DatingManager.GetInstance().crazy_infos[m * 5 + n] = kapai;
+                                DatingManager.GetInstance().team_kapais[m * 5 + n] = kapai;
                             }
                             else
                             {
