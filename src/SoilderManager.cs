@@ -234,11 +234,11 @@ public class SoilderManager
 	public GameObject setSoilder(string gameObjectPath, int id)
 	{
         Debug.Log("gameObjectPath:" + gameObjectPath);
-			GameObject prefab = GameObject.Find(gameObjectPath);
+			GameObject parent = GameObject.Find(gameObjectPath);
             string bingzhong_prefab = "wanjia1_jiaose1";
-            GameObject go = (UnityEngine.Object.Instantiate(Resources.Load(bingzhong_prefab, typeof(GameObject)) as GameObject)) as GameObject;
+            GameObject go = UnityEngine.Object.Instantiate(Resources.Load(bingzhong_prefab, typeof(GameObject)) as GameObject);
             go.name = "wanjia1_jiaose";
-            go.transform.parent = prefab.transform;
+            go.transform.parent = parent.transform;
             go.transform.localPosition = new Vector3(0, 0, 0);
             CS_Kapai cs_kapai = Global.GetInstance().d_kapai_infos[id+""];
             setSoilderForReal(go, id, cs_kapai);
@@ -284,29 +284,21 @@ public class SoilderManager
 
         string bingzhong_moxing = crazy_info.u_moxing;
         Debug.Log("u_moxing:" + bingzhong_moxing);
-        NamedVariable nv = vs.GetVariable("u_moxing");
-        FsmGameObject fg = (FsmGameObject)nv;
+        FsmGameObject fg = (FsmGameObject)vs.GetVariable("u_moxing");
         fg.Value = LoadResourcesUtils.GetInstance().loadAssetBundlesJiaose(bingzhong_moxing);
 
-        string zidanmoxing = crazy_info.a_zidanmoxing;
-        setFsmObjectZidan(vs, zidanmoxing, "a_zidanmoxing");
+        setFsmObjectZidan(vs, crazy_info.a_zidanmoxing, "a_zidanmoxing");
 
-        string jineng = crazy_info.c_jineng;
-        setFsmObjectJineng(vs, jineng, "c_jineng");
+        setFsmObjectJineng(vs, crazy_info.c_jineng, "c_jineng");
 
-        string s_shengyin = crazy_info.s_shengyin;
-        setFsmObjectRenwuShengyin(vs, s_shengyin, "s_shengyin");
+        setFsmObjectRenwuShengyin(vs, crazy_info.s_shengyin, "s_shengyin");
 
-        string s_zidan_yinxiao = crazy_info.s_zidan_yinxiao;
-        setFsmObjectShengyin(vs, s_zidan_yinxiao, "s_zidan_yinxiao");
+        setFsmObjectShengyin(vs, crazy_info.s_zidan_yinxiao, "s_zidan_yinxiao");
 
-        string f_zidan_baozha = crazy_info.f_zidan_baozha;
-        setFsmObjectTexiao(vs, f_zidan_baozha, "f_zidan_baozha");
-        string f_zidan_fashe = crazy_info.f_zidan_fashe;
-        setFsmObjectTexiao(vs, f_zidan_fashe, "f_zidan_fashe");
+        setFsmObjectTexiao(vs, crazy_info.f_zidan_baozha, "f_zidan_baozha");
+        setFsmObjectTexiao(vs, crazy_info.f_zidan_fashe, "f_zidan_fashe");
 
-        var aType = crazy_info.GetType();
-        var properties = aType.GetProperties();
+        var properties = crazy_info.GetType().GetProperties();
         foreach (var property in properties)
         {
 
@@ -345,8 +337,8 @@ public class SoilderManager
             }
             else if (property.PropertyType.Name.Equals("Boolean"))
             {
-                FsmBool fs = (FsmBool)nm_v;
-                fs.Value = (bool)(property.GetValue(crazy_info, null));
+                FsmBool f_bool = (FsmBool)nm_v;
+                f_bool.Value = (bool)(property.GetValue(crazy_info, null));
 
             }
 
@@ -383,74 +375,64 @@ public class SoilderManager
     {
         if (zidanmoxing != null && !zidanmoxing.Equals(string.Empty))
         {
-            NamedVariable nv = vs.GetVariable(var_name);
-            FsmGameObject fg = (FsmGameObject)nv;
+            FsmGameObject fg = (FsmGameObject)vs.GetVariable(var_name);
             fg.Value = LoadResourcesUtils.GetInstance().loadAssetBundles(zidanmoxing);
         }
         else if (zidanmoxing == null || zidanmoxing.Equals(string.Empty))
         {
-            NamedVariable nv = vs.GetVariable(var_name);
-            FsmGameObject fg = (FsmGameObject)nv;
+            FsmGameObject fg = (FsmGameObject)vs.GetVariable(var_name);
             fg.Value = LoadResourcesUtils.GetInstance().loadAssetBundles("wumoxing");
         }
     }
-    private void setFsmObjectJineng(FsmVariables vs, string zidanmoxing, string var_name)
+    private void setFsmObjectJineng(FsmVariables vs, string jineng, string var_name)
     {
-        if (zidanmoxing != null && !zidanmoxing.Equals(string.Empty))
+        if (jineng != null && !jineng.Equals(string.Empty))
         {
-            NamedVariable nv = vs.GetVariable(var_name);
-            FsmGameObject fg = (FsmGameObject)nv;
-            fg.Value = LoadResourcesUtils.GetInstance().loadAssetBundlesJineng(zidanmoxing);
+            FsmGameObject fg = (FsmGameObject)vs.GetVariable(var_name);
+            fg.Value = LoadResourcesUtils.GetInstance().loadAssetBundlesJineng(jineng);
         }
-        else if (zidanmoxing == null || zidanmoxing.Equals(string.Empty))
+        else if (jineng == null || jineng.Equals(string.Empty))
         {
-            NamedVariable nv = vs.GetVariable(var_name);
-            FsmGameObject fg = (FsmGameObject)nv;
+            FsmGameObject fg = (FsmGameObject)vs.GetVariable(var_name);
             fg.Value = null;
         }
     }
-    private void setFsmObjectShengyin(FsmVariables vs, string zidanmoxing, string var_name)
+    private void setFsmObjectShengyin(FsmVariables vs, string shengyin, string var_name)
     {
-        if (zidanmoxing != null && !zidanmoxing.Equals(string.Empty))
+        if (shengyin != null && !shengyin.Equals(string.Empty))
         {
-            NamedVariable nv = vs.GetVariable(var_name);
-            FsmGameObject fg = (FsmGameObject)nv;
-            fg.Value = LoadResourcesUtils.GetInstance().loadAssetBundlesShengyin(zidanmoxing);
+            FsmGameObject fg = (FsmGameObject)vs.GetVariable(var_name);
+            fg.Value = LoadResourcesUtils.GetInstance().loadAssetBundlesShengyin(shengyin);
         }
-        else if (zidanmoxing == null || zidanmoxing.Equals(string.Empty))
+        else if (shengyin == null || shengyin.Equals(string.Empty))
         {
-            NamedVariable nv = vs.GetVariable(var_name);
-            FsmGameObject fg = (FsmGameObject)nv;
+            FsmGameObject fg = (FsmGameObject)vs.GetVariable(var_name);
             fg.Value = null;
         }
     }
-    private void setFsmObjectRenwuShengyin(FsmVariables vs, string zidanmoxing, string var_name)
+    private void setFsmObjectRenwuShengyin(FsmVariables vs, string shengyin, string var_name)
     {
-        if (zidanmoxing != null && !zidanmoxing.Equals(string.Empty))
+        if (shengyin != null && !shengyin.Equals(string.Empty))
         {
-            NamedVariable nv = vs.GetVariable(var_name);
-            FsmGameObject fg = (FsmGameObject)nv;
-            fg.Value = LoadResourcesUtils.GetInstance().loadAssetBundlesRenwuShengyin(zidanmoxing);
+            FsmGameObject fg = (FsmGameObject)vs.GetVariable(var_name);
+            fg.Value = LoadResourcesUtils.GetInstance().loadAssetBundlesRenwuShengyin(shengyin);
         }
-        else if (zidanmoxing == null || zidanmoxing.Equals(string.Empty))
+        else if (shengyin == null || shengyin.Equals(string.Empty))
         {
-            NamedVariable nv = vs.GetVariable(var_name);
-            FsmGameObject fg = (FsmGameObject)nv;
+            FsmGameObject fg = (FsmGameObject)vs.GetVariable(var_name);
             fg.Value = null;
         }
     }
-    private void setFsmObjectTexiao(FsmVariables vs, string zidanmoxing, string var_name)
+    private void setFsmObjectTexiao(FsmVariables vs, string texiao, string var_name)
     {
-        if (zidanmoxing != null && !zidanmoxing.Equals(string.Empty))
+        if (texiao != null && !texiao.Equals(string.Empty))
         {
-            NamedVariable nv = vs.GetVariable(var_name);
-            FsmGameObject fg = (FsmGameObject)nv;
-            fg.Value = LoadResourcesUtils.GetInstance().loadAssetBundlesTexiao(zidanmoxing);
+            FsmGameObject fg = (FsmGameObject)vs.GetVariable(var_name);
+            fg.Value = LoadResourcesUtils.GetInstance().loadAssetBundlesTexiao(texiao);
         }
-        else if (zidanmoxing == null || zidanmoxing.Equals(string.Empty))
+        else if (texiao == null || texiao.Equals(string.Empty))
         {
-            NamedVariable nv = vs.GetVariable(var_name);
-            FsmGameObject fg = (FsmGameObject)nv;
+            FsmGameObject fg = (FsmGameObject)vs.GetVariable(var_name);
             fg.Value = null;
         }
     }
