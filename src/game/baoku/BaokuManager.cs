@@ -63,10 +63,8 @@ namespace game.baoku
                 HutongGames.PlayMaker.FsmInt ffangpian = (HutongGames.PlayMaker.FsmInt)fsmVariablesBox.GetVariable("fangpian");
                 HutongGames.PlayMaker.FsmInt fheitao = (HutongGames.PlayMaker.FsmInt)fsmVariablesBox.GetVariable("heitao");
                 HutongGames.PlayMaker.FsmInt fhongtao = (HutongGames.PlayMaker.FsmInt)fsmVariablesBox.GetVariable("hongtao");
-                HutongGames.PlayMaker.NamedVariable namemox = fsmVariables.GetVariable("u_moxing");
-                HutongGames.PlayMaker.FsmGameObject fmoxing = (HutongGames.PlayMaker.FsmGameObject)namemox;
-                HutongGames.PlayMaker.NamedVariable namesy = fsmVariables.GetVariable("s_shengyin");
-                HutongGames.PlayMaker.FsmGameObject fshengyin = (HutongGames.PlayMaker.FsmGameObject)namesy;
+                HutongGames.PlayMaker.FsmGameObject fmoxing = (HutongGames.PlayMaker.FsmGameObject)fsmVariables.GetVariable("u_moxing");
+                HutongGames.PlayMaker.FsmGameObject fshengyin = (HutongGames.PlayMaker.FsmGameObject)fsmVariables.GetVariable("s_shengyin");
 
 
 
@@ -241,7 +239,7 @@ namespace game.baoku
             Transform content = prefab_jiesuan.transform.Find("shengli/yemian/jiaoselan_UI/Viewport/Content");
             foreach (CS_Kapai ck in kapais)
             {
-                GameObject kapai = createKapai(ck, content, 0);
+                createKapai(ck, content, 0);
             }
 
             PlayMakerFSM.BroadcastEvent(EVENT_CALL_UI_OPEN_JIESUAN);

@@ -27,11 +27,9 @@ namespace game.fuben {
 
         void CallBack_ProtoBuff_FUBEN_TEAM(byte[] _msgData) {
             ResFubenSoilderTeamMessage _resMsg = SocketManager.ProtoBuf_Deserialize<ResFubenSoilderTeamMessage>(_msgData);
-            SoilderTeam team = _resMsg.rsts.Find(findPlayer);
-            Singleton<FubenManager>.Instance.soilderTeams = team;
+            Singleton<FubenManager>.Instance.soilderTeams = _resMsg.rsts.Find(findPlayer);
             Singleton<FubenManager>.Instance.team1 = _resMsg.kapais.ToArray();
-            SoilderTeam team2 = _resMsg.rsts.Find(findEnemy);
-            Singleton<FubenManager>.Instance.soilderTeams_enemy = team2;
+            Singleton<FubenManager>.Instance.soilderTeams_enemy = _resMsg.rsts.Find(findEnemy);
             Singleton<FubenManager>.Instance.team2 = _resMsg.kapais_enemy.ToArray();
             Singleton<FubenManager>.Instance.initZhandouUI();
         }
@@ -51,8 +49,8 @@ namespace game.fuben {
         }
 
         void CallBack_ProtoBuff_FUBEN_BATTLE_END(byte[] _msgData) {
-            ResBattleEndMessage array = SocketManager.ProtoBuf_Deserialize<ResBattleEndMessage>(_msgData);
-            Singleton<FubenManager>.Instance.call_ui_battle_end(array.code, array.jiacheng_type, array.jiachengzhi);
+            ResBattleEndMessage _resMsg = SocketManager.ProtoBuf_Deserialize<ResBattleEndMessage>(_msgData);
+            Singleton<FubenManager>.Instance.call_ui_battle_end(_resMsg.code, _resMsg.jiacheng_type, _resMsg.jiachengzhi);
 
         }
     }

@@ -98,8 +98,7 @@ namespace game.fuben {
             int h = t / 3600;
             string m = getnum(t % 3600 / 60);
             string s = getnum(t % 3600 % 60);
-            string result = string.Format("{0}:{1}:{2}", h, m, s);
-            return result;
+            return string.Format("{0}:{1}:{2}", h, m, s);
         }
 
         private string getnum(int t) {
@@ -191,8 +190,7 @@ namespace game.fuben {
 
         public void playZhezhao(GameObject go, int direction) {
             Animator ani = go.GetComponent<Animator>();
-            bool flag = ani.isActiveAndEnabled;
-            if (!flag) {
+            if (!ani.isActiveAndEnabled) {
                 ani.enabled = true;
             }
             ani.SetFloat("direction", direction);
@@ -226,14 +224,14 @@ namespace game.fuben {
             }
             FsmInt fsmCode = (FsmInt)fsmVariables.GetVariable("shuying_panding");
             fsmCode.Value = code;
-            if (fsmCode.Value == 1) {
+            if (fsmCode.Value == game.zhandou.zhandouDataPool.BATTLE_WIN) {
                 string shuoming_text = string.Format("恭喜你战胜了{0}，你的队伍能力得到了提升！", boss_name);
-                int pm = 1;
-                int cx = 0;
+                int weizhi = 1;
+                int texiaoIndex = 0;
                 foreach (CS_Kapai k in team1) {
                     if (k.bingzhong > 0) {
                         int jiacheng_num = 0;
-                        Transform wz = zhandou_huabu.transform.Find("jiesuan_UI/shengli/yemian/duiwu_weizhi/weizhi" + pm);
+                        Transform wz = zhandou_huabu.transform.Find("jiesuan_UI/shengli/yemian/duiwu_weizhi/weizhi" + weizhi);
                         if (k.jiachengzhonglei == jiacheng_type || jiacheng_type == 3) {
                             jiacheng_num = (int)jiachengzhi;
                         }
@@ -254,13 +252,13 @@ namespace game.fuben {
                         texiaogo1.transform.parent = kapai.transform;
                         texiaogo1.GetComponent<RectTransform>().localPosition = new Vector3(0,0,0);
                         texiaogo1.SetActive(false);
-                        texiaos[cx++] = texiaogo1;
+                        texiaos[texiaoIndex++] = texiaogo1;
                     }
-                    pm++;
+                    weizhi++;
                 }
                 GameObject temp = new GameObject();
-                temp.transform.DOMoveZ(0.1f, 2).OnComplete(() => { GameObject.Destroy(temp); ShowB(); });
-            } else if (fsmCode.Value == 0) {
+                temp.transform.DOMoveZ(0.1f, 2).OnComplete(() => { GameObject.Destroy(temp); showTexiaos(); });
+            } else if (fsmCode.Value == game.zhandou.zhandouDataPool.BATTLE_LOSE) {
                 foreach (CS_Kapai k in team1) {
                     if (k.bingzhong > 0) {
                         int jiacheng_num = 0;
@@ -285,7 +283,7 @@ namespace game.fuben {
 
         }
 
-        private void ShowB() {
+        private void showTexiaos() {
             for ( int i=0; i < texiaos.Length; i++ ) {
                 if (texiaos[i] != null) {
                     texiaos[i].SetActive(true);

@@ -137,15 +137,15 @@ namespace game.zhandou
 
         public void call_ui_battle_end(int code, int jifen, int jinbi)
         {
-            string tmp = code == zhandouDataPool.BATTLE_WIN ? "+" : "-";
+            string symbol = code == zhandouDataPool.BATTLE_WIN ? "+" : "-";
             GameObject uiObj = GameObject.Find("zhandou_huabu/jiesuan_UI");
             PlayMakerFSM playmakerfsm = uiObj.GetComponent<PlayMakerFSM>();
             FsmVariables fsmVariables = playmakerfsm.FsmVariables;
 
             FsmString jifenWenzi = (FsmString)fsmVariables.GetVariable("jifenwenzi_jieguo");
-            jifenWenzi.Value = tmp + jifen;
+            jifenWenzi.Value = symbol + jifen;
             FsmString jinbiWenzi = (FsmString)fsmVariables.GetVariable("jinbiwenzi_jieguo");
-            jinbiWenzi.Value = tmp + jinbi;
+            jinbiWenzi.Value = symbol + jinbi;
             PlayMakerFSM.BroadcastEvent(EVENT_CALL_UI_OPEN_JIESUAN);
         }
 
