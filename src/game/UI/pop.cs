@@ -13,9 +13,8 @@ namespace game.UI
 
             PlayMakerFSM fsmObject = prefab.GetComponent<PlayMakerFSM>();
             HutongGames.PlayMaker.FsmVariables fsmVariables = fsmObject.FsmVariables;
-            HutongGames.PlayMaker.FsmString fMaxHp = (HutongGames.PlayMaker.FsmString)fsmVariables.GetVariable("wenzi_neirong");
-            string sW = Global.GetInstance().getLocalInfo(key);
-            fMaxHp.Value = sW;
+            HutongGames.PlayMaker.FsmString fWenziNeirong = (HutongGames.PlayMaker.FsmString)fsmVariables.GetVariable("wenzi_neirong");
+            fWenziNeirong.Value = Global.GetInstance().getLocalInfo(key);
 
             fsmObject.SendEvent("kaiqi");
         }
@@ -31,9 +30,8 @@ namespace game.UI
 
             PlayMakerFSM fsmObject = prefab.GetComponent<PlayMakerFSM>();
             HutongGames.PlayMaker.FsmVariables fsmVariables = fsmObject.FsmVariables;
-            HutongGames.PlayMaker.FsmString fMaxHp = (HutongGames.PlayMaker.FsmString)fsmVariables.GetVariable("wenzi_neirong");
-            string sW = Global.GetInstance().getLocalInfo(key);
-            fMaxHp.Value = sW;
+            HutongGames.PlayMaker.FsmString fWenziNeirong = (HutongGames.PlayMaker.FsmString)fsmVariables.GetVariable("wenzi_neirong");
+            fWenziNeirong.Value = Global.GetInstance().getLocalInfo(key);
 
             fsmObject.SendEvent("kaiqi");
         }

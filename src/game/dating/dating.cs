@@ -56,8 +56,7 @@ namespace game.dating
 	  		if (soilderId_for_xuanzhong == id)
 	  		{
                 GameObject content = UnityEngine.GameObject.Find("dating_huabu/jiaoselan_UI/Viewport/Content");
-                int length4 = content.transform.childCount;
-                if (length4>0)
+                if (content.transform.childCount>0)
                 {
                     PlayMakerFSM[] fsms = content.transform.GetChild(0).GetComponents<PlayMakerFSM>(); 
                     fsms[2].enabled = true;
@@ -146,8 +145,8 @@ namespace game.dating
             timer += Time.deltaTime;
             timer = (float)Math.Round(timer, 2);
             
-            float height = Mathf.Lerp(_fromValue / 255f, _toValue / 255f, timer / _time);
-            sr.color = new Color(sr.color.r, sr.color.g, sr.color.b, height);
+            float alpha = Mathf.Lerp(_fromValue / 255f, _toValue / 255f, timer / _time);
+            sr.color = new Color(sr.color.r, sr.color.g, sr.color.b, alpha);
             if (timer >= _time)
             {
                 timer = 0;
@@ -166,8 +165,8 @@ namespace game.dating
             SpriteRenderer sr = UnityEngine.GameObject.Find("huiduzhezhao").GetComponent<SpriteRenderer>();
             timer_close += Time.deltaTime;
             timer_close = (float)Math.Round(timer_close, 2);
-            float height = Mathf.Lerp(_fromValue / 255f, _toValue / 255f, timer_close / _time);
-            sr.color = new Color(sr.color.r, sr.color.g, sr.color.b, height);
+            float alpha = Mathf.Lerp(_fromValue / 255f, _toValue / 255f, timer_close / _time);
+            sr.color = new Color(sr.color.r, sr.color.g, sr.color.b, alpha);
             if (timer_close >= _time)
             {
                 timer_close = 0;
@@ -208,8 +207,7 @@ namespace game.dating
 			int h = t/3600;
 			string m = getnum((t%3600)/60);
 			string s = getnum((t%3600)%60);
-			string str = string.Format("{0}:{1}:{2}",h,m,s);
-			return str;
+			return string.Format("{0}:{1}:{2}",h,m,s);
 		}
 
 		string getnum(int t){
@@ -230,8 +228,7 @@ namespace game.dating
 			}
 
             GameObject content = UnityEngine.GameObject.Find("dating_huabu/jiaoselan_UI/Viewport/Content");
-            int length4 = content.transform.childCount;
-            if (length4 > 0)
+            if (content.transform.childCount > 0)
             {
                 PlayMakerFSM[] fsms = content.transform.GetChild(0).GetComponents<PlayMakerFSM>();
                 fsms[2].enabled = true;
@@ -354,28 +351,28 @@ namespace game.dating
             return false;
 	    }
 
-        string name;
+        string newName;
 
         public void SetName(string name)
 	    {
-	        this.name = name;
+	        newName = name;
 	    }
 
         public void toRename()//重命名
         {
             GameObject go = UnityEngine.GameObject.Find("dating_huabu");
             UnityEngine.UI.Text text =go.transform.Find("mingzi_zhiding/wanjiashurulan/mingzishurukuang/Text").gameObject.GetComponent<UnityEngine.UI.Text>();
-            name = text.text;
+            newName = text.text;
 
             ReqPlayerRenameMessage ReqPlayerRenameMessage = new ReqPlayerRenameMessage();
-            ReqPlayerRenameMessage.name = name;
+            ReqPlayerRenameMessage.name = newName;
             SocketManager.Instance.SendMsg(new eProtocalCommand(Modules.PLAYER, (short)PlayerDataPool.REQ_PLAYER_RENAME), ReqPlayerRenameMessage);
         }
 
 	    public void toRenameCheck()//重命名查找
 	    {
 	        ReqPlayerRenameCheckMessage ReqPlayerRenameCheckMessage = new ReqPlayerRenameCheckMessage();
-            ReqPlayerRenameCheckMessage.name = name;
+            ReqPlayerRenameCheckMessage.name = newName;
 	        SocketManager.Instance.SendMsg(new eProtocalCommand(Modules.PLAYER, (short)PlayerDataPool.REQ_PLAYER_RENAME_CHECK), ReqPlayerRenameCheckMessage);
         }
 
@@ -440,9 +437,9 @@ namespace game.dating
 			soilderId_for_team = value.Value;
 		}
 
-        public void setSoildStepForTeam(int id)
+        public void setSoildStepForTeam(int step)
         {
-            soilderStep_for_team = id;
+            soilderStep_for_team = step;
         }
 
         public void setSoildIdForRonghe(GameObject go){
@@ -468,9 +465,9 @@ namespace game.dating
 
         }
 
-		public void setAllow_createSoilder(bool flag){
+		public void setAllow_createSoilder(bool allow){
 
-			allow_createSoilder = flag;
+			allow_createSoilder = allow;
 		}
 
         public void createSoilder(){
@@ -483,8 +480,7 @@ namespace game.dating
 				return;
 
 			Debug.Log ("createSoilder teamId=" + teamId + "; soildId=" + soilderId_for_team);
-            int a = this.soilderId_for_team;
-            soilderId_for_destroy_in_kapai = a;
+            soilderId_for_destroy_in_kapai = this.soilderId_for_team;
            GameObject danweiObjectLeave = UnityEngine.GameObject.Find("duiwu/" + danweiObject.transform.parent.gameObject.name
                                           + "/" + danweiObject.name + "/wanjia1_jiaose");
             string team_id = danweiObject.transform.parent.gameObject.name.Substring(6);
@@ -694,7 +690,7 @@ namespace game.dating
                 if (inOrOut)
                 {
                     Debug.Log("加入队伍" + "；队伍编号：" + teamId + ";下标:" + index_id + ";soilderId:" + soilderId_for_team);
-                    bool t1 = DatingManager.GetInstance().inInfoIndex(int.Parse(team_id), int.Parse(index_id) - 1, soilderId_for_team);
+                    DatingManager.GetInstance().inInfoIndex(int.Parse(team_id), int.Parse(index_id) - 1, soilderId_for_team);
                 }
                 else
                 {

@@ -18,7 +18,7 @@ namespace game.UI.Localization
         /// Raised together with guiText and consumed by Update. If several events arrive within one
         /// frame, only the last text is shown.
         /// </summary>
-        private bool flag = false;
+        private bool textChanged = false;
         private string guiText;
 
         // Use this for initialization
@@ -29,9 +29,9 @@ namespace game.UI.Localization
         // Update is called once per frame
         void Update()
         {
-            if (flag)
+            if (textChanged)
             {
-                flag = false;
+                textChanged = false;
                 changeText = guiText;
             }
         }
@@ -120,7 +120,7 @@ namespace game.UI.Localization
             if (!SocketManager.Instance.IsConnceted)
             {
                 guiText = "重新连接";
-                flag = true;
+                textChanged = true;
 
             }
         }
@@ -130,39 +130,39 @@ namespace game.UI.Localization
         {
             guiText = "连接中";
             UnityEngine.Debug.Log(guiText);
-            flag = true;
+            textChanged = true;
         }
 
         //连接成功的回调
         private void CallBack_ConnectSuc(object _eventParam)
         {
             guiText = "连接成功";
-            flag = true;
+            textChanged = true;
             UnityEngine.Debug.Log(guiText);
         }
 
         private void CallBack_ConnectFail(object _eventParam)
         {
             guiText = "连接失败";
-            flag = true;
+            textChanged = true;
         }
 
         private void CallBack_ConnectTimeOut(object _eventParam)
         {
             guiText = "连接超时";
-            flag = true;
+            textChanged = true;
         }
 
         private void CallBack_ConnectClientClose(object _eventParam)
         {
             guiText = "客户端断开连接";
-            flag = true;
+            textChanged = true;
         }
 
         private void CallBack_ConnectServerClose(object _eventParam)
         {
             guiText = "服务端断开连接";
-            flag = true;
+            textChanged = true;
             UnityEngine.Debug.Log(guiText);
         }
 
